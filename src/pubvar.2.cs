@@ -90,6 +90,21 @@ public partial class pubvar : MonoBehaviour
         public string[] myopt3;
         public int[] myopt4num;//update
         public string[] myopt4;
+        public pickeditems(int[] tx1, int[] pwid1, bool[] rw1, string[] ans1, int[] o1num, string[] o1, int[] o2num, string[] o2, int[] o3num, string[] o3, int[] o4num, string[] o4)
+        {
+            tx = tx1;
+            pwid = pwid1;
+            rightwrong = rw1;
+            youranswer = ans1;
+            myopt1num = o1num;
+            myopt1 = o1;
+            myopt2num = o2num;
+            myopt2 = o2;
+            myopt3num = o3num;
+            myopt3 = o3;
+            myopt4num = o4num;
+            myopt4 = o4;
+        }
     };
 
     private void setNumRankX()//設定若題目内有numeric題目時，跳到question4									
