@@ -337,7 +337,7 @@ public partial class pubvar
     public static bool ScoreAlreadySent = false;
 
     //PHP 檔案
-    public static string serverBaseAddr = "http://www.contoso-tw.example";
+    public static string serverBaseAddr = System.Environment.GetEnvironmentVariable("SERVER_BASE_ADDR") ?? "http://www.contoso-tw.example";
     public static string serverBaseAddrSC = "http://www.contoso-cn.example/portal2";
     public static string HelpBaseAddr = "http://www2.contoso-world.example/directions/PELC_directions2-cht.php";
     public static string HelpBaseAddrSC = "http://www2.contoso-world.example/directions/PELC_directions2-chs.php";
