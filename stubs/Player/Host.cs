@@ -107,7 +107,7 @@ public static class Host
     /// <summary>Fills public fields as the scene file would: blank textures named after the field, blank skins, "" strings, the graph prefab.</summary>
     static void Serialize(Component c)
     {
-        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
         {
             if (f.FieldType == typeof(Texture2D)) f.SetValue(c, new Texture2D(2, 2) { name = f.Name });
             else if (f.FieldType == typeof(GUISkin)) f.SetValue(c, Skin());
