@@ -55,6 +55,7 @@ static class Play
     /// <summary>A session from the start to the final score, with the given items of tests 6, 7 and 8 answered wrong.</summary>
     public static void Session(int[] wrong6, int[] wrong7, int[] wrong8)
     {
+        System.Array.Clear(pubvar.oxs);
         Scene("StartScene");
         for (int item = 1; item <= 20; item++)
         {
