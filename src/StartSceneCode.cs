@@ -9,9 +9,9 @@ public class StartSceneCode : MonoBehaviour {
 
 	void Start() {
 		// dict.txt: wid, sntid, photox, engword, chnword, fn, avoiditems, preferitems; tab-separated.
-		string[] rows = ((TextAsset)Resources.Load("dict")).text.TrimEnd('\r', '\n').Split('\n');
+		string[][] rows = Rows("dict");
 		for (int i = 1; i <= rows.Length; i++) {
-			string[] f = rows[i - 1].TrimEnd('\r').Split('\t');
+			string[] f = rows[i - 1];
 			pubvar.mydic.wid[i] = int.Parse(f[0]);
 			pubvar.mydic.sntid[i] = int.Parse(f[1]);
 			pubvar.mydic.photox[i] = f[2];
@@ -24,9 +24,9 @@ public class StartSceneCode : MonoBehaviour {
 		pubvar.TotalNumVoc = rows.Length;
 		pubvar.myint = pubvar.TotalNumVoc + 1;
 		// dialog.txt: did, dsntid, photox, engword1, chnword1, engword2, chnword2, fn1, fn2, avoiditems, preferitems.
-		rows = ((TextAsset)Resources.Load("dialog")).text.TrimEnd('\r', '\n').Split('\n');
+		rows = Rows("dialog");
 		for (int i = 1; i <= rows.Length; i++) {
-			string[] f = rows[i - 1].TrimEnd('\r').Split('\t');
+			string[] f = rows[i - 1];
 			pubvar.mydialog.did[i] = int.Parse(f[0]);
 			pubvar.mydialog.dsntid[i] = int.Parse(f[1]);
 			pubvar.mydialog.photox[i] = f[2];
@@ -49,5 +49,13 @@ public class StartSceneCode : MonoBehaviour {
 		pubvar.aa3 = xxx.MakeTex(2, 2, new Color(0.8f, 0.9f, 1f, 1f));
 		pubvar.aa6 = xxx.MakeTex(2, 2, new Color(1f, 0.9f, 0.3f, 1f));
 		Application.LoadLevel("p6Scene");
+	}
+
+	/// <summary>The rows of a tab-separated text resource, each split into its fields.</summary>
+	string[][] Rows(string resource) {
+		string[] lines = ((TextAsset)Resources.Load(resource)).text.TrimEnd('\r', '\n').Split('\n');
+		string[][] rows = new string[lines.Length][];
+		for (int i = 0; i < lines.Length; i++) rows[i] = lines[i].TrimEnd('\r').Split('\t');
+		return rows;
 	}
 }
