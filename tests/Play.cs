@@ -47,10 +47,10 @@ static class Play
         foreach (string c in commands) Host.Run(c);
     }
 
-    public static string Screen { get { return string.Join("\n", GUI.Screen); } }
+    public static string Screen { get { return string.Join("\n", GUI.LastPass); } }
 
     /// <summary>The number of the first button on the screen with this text.</summary>
-    public static string Button(string text) { return GUI.Screen.First(c => c.kind == "button" && c.text == text).number.ToString(); }
+    public static string Button(string text) { return GUI.LastPass.First(c => c.kind == "button" && c.text == text).number.ToString(); }
 
     /// <summary>A session from the start to the final score, with the given items of tests 6, 7 and 8 answered wrong.</summary>
     public static void Session(int[] wrong6, int[] wrong7, int[] wrong8)

@@ -157,7 +157,7 @@ public class RuleTests
         }
         pubvar.upLoadFlag = false;
         Play.Scene("FinalScoreScene");
-        return GUI.Screen[4].text;
+        return GUI.LastPass[4].text;
     }
 
     [Fact]

@@ -98,7 +98,7 @@ public class ScreenTests
         pubvar.upLoadFlag = false;
         Play.Session(new[] { 1, 2, 3, 4, 5, 6, 7 }, new[] { 1, 2, 3, 4, 5, 6, 7 }, new int[0]);
 
-        string text = GUI.Screen[4].text;
+        string text = GUI.LastPass[4].text;
         Assert.Contains("測驗1沒做完100%，成績:0", text);
         Assert.Contains("測驗6成績:<color=blue> 65</color>分(滿分100分)", text);
         Assert.Contains("測驗7成績:<color=blue> 30</color>分(滿分100分)，使用時間:00:02 <color=red>未通過</color>", text);
@@ -118,7 +118,7 @@ public class ScreenTests
         Play.Run("click btnTexturebar1", "wait 0.1");
 
         Assert.Equal(new[] { "P1: 0", "P2: 0", "P3: 0", "P4: 0", "P5: 0", "P6: 90", "P7: 90", "P8: 100" },
-            GUI.Screen.Where(c => c.kind == "label").Select(c => c.text));
+            GUI.LastPass.Where(c => c.kind == "label").Select(c => c.text));
         Play.Run("click 返回");
         Assert.Equal("[scene] FinalScoreScene", Play.Printed.Last(l => l.StartsWith("[scene]")));
     }

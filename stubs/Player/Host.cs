@@ -59,7 +59,7 @@ public static class Host
         switch (verb)
         {
             case "show":
-                foreach (Control c in GUI.Screen) Engine.Print(c.ToString());
+                foreach (Control c in GUI.LastPass) Engine.Print(c.ToString());
                 break;
             case "click":
                 Frame(int.TryParse(arg, out number) ? new UserInput { click = number } : new UserInput { clickText = arg });

@@ -99,7 +99,6 @@ namespace UnityEngine
     {
         public static Action<string> Print = Console.WriteLine;
         public static Func<string, bool> LoadScene;
-        public static string Scene;
         public static bool Stopped;
 
         internal class Routine
@@ -123,7 +122,6 @@ namespace UnityEngine
             scene.Clear();
             routines.Clear();
             nextScene = null;
-            Scene = name;
             Print("[scene] " + name);
             if (!LoadScene(name))
             {
@@ -142,13 +140,13 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Start where due, Update, the coroutines, an OnGUI pass with the input (if any)
-        /// and a repaint pass, which is what GUI.Screen keeps. Answers whether a scene was loaded.
+        /// and a repaint pass, which is what GUI.LastPass keeps. Answers whether a scene was loaded.
         /// </summary>
         public static bool Frame(UserInput input)
         {
             frame++;
             time += Time.deltaTime;
-            for (MonoBehaviour b = Behaviours().FirstOrDefault(x => !x.started); b != null; b = Behaviours().FirstOrDefault(x => !x.started))
+            foreach (MonoBehaviour b in Behaviours().Where(x => !x.started))
             {
                 b.started = true;
                 Send(b, "Start");
@@ -157,7 +155,7 @@ namespace UnityEngine
             foreach (Routine r in routines.ToList())
                 if (routines.Contains(r) && Due(r) && !Step(r)) routines.Remove(r);
             if (input != null) Pass(input);
-            GUI.Screen = Pass(new UserInput());
+            GUI.LastPass = Pass(new UserInput());
             if (nextScene == null) return false;
             Load(nextScene);
             return true;

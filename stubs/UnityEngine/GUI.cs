@@ -91,7 +91,7 @@ namespace UnityEngine
 
         public static GUISkin skin = new GUISkin();
         /// <summary>What the last repaint pass drew, in drawing order.</summary>
-        public static List<Control> Screen = new List<Control>();
+        public static List<Control> LastPass = new List<Control>();
 
         static List<Control> drawn = new List<Control>();
         static List<Action> windows = new List<Action>();

@@ -44,12 +44,11 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
     }
 
+    /// <summary>A texture is only a name here; its pixels are not kept.</summary>
     public class Texture2D : Object
     {
-        public int width, height;
-        Color[] pixels;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public void SetPixels(Color[] colors) { pixels = colors; }
+        public Texture2D(int width, int height) { }
+        public void SetPixels(Color[] colors) { }
         public void Apply() { }
     }
 
@@ -99,7 +98,7 @@ namespace UnityEngine
         public static void CaptureScreenshot(string filename)
         {
             Engine.Print("[screenshot] " + filename);
-            File.WriteAllLines(filename, GUI.Screen.Select(c => c.ToString()));
+            File.WriteAllLines(filename, GUI.LastPass.Select(c => c.ToString()));
         }
     }
 
