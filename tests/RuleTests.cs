@@ -56,7 +56,7 @@ public class RuleTests
     [Fact]
     public void GenItems_AnswersFalseOnceTheTestHasAllItsItems()
     {
-        pubvar p = Only(false, 1, 8);
+        pubvar p = Only(false, 1, 7);
         pubvar.xitem = 9;
         Assert.True(p.GenItems(false, 7));
         Assert.False(p.GenItems(false, 7));
