@@ -49,31 +49,28 @@ public class GameServer
 
     string Answer(string path, NameValueCollection form)
     {
-        lock (this)
+        switch (path)
         {
-            switch (path)
-            {
-                case "/VQScore/scoresave10.php":
-                    if (string.IsNullOrEmpty(form["permit_ID"])) return "-1 no permit";
-                    LastScores[form["permit_ID"]] = "[[\"" + form["permit_ID"] + "\",\"" + form["xCert"] + "\",\"" + form["xinvigi"] + "\","
-                        + string.Join(",", form["s1"], form["s2"], form["s3"], form["s4"], form["s5"], form["s6"], form["s7"], form["s8"])
-                        + ",\"" + form["xSpent"] + "\"]]";
-                    return "1 saved";
-                case "/testing/getLast8Score.php":
-                    string last;
-                    return LastScores.TryGetValue(form["permit_ID"] ?? string.Empty, out last) ? last : "[]";
-                case "/testing/loginOnline.php":
-                    Online[form["email"] ?? string.Empty] = form["online"];
-                    return "1";
-                case "/testing/saveCertData.php":
-                    CertQty[form["xid"] ?? string.Empty] = form["xQty"];
-                    return "1";
-                case "/testing/SetUserAgree.php":
-                    Agreed.Add(form["email"]);
-                    return "1";
-                default:
-                    return null;
-            }
+            case "/VQScore/scoresave10.php":
+                if (string.IsNullOrEmpty(form["permit_ID"])) return "-1 no permit";
+                LastScores[form["permit_ID"]] = "[[\"" + form["permit_ID"] + "\",\"" + form["xCert"] + "\",\"" + form["xinvigi"] + "\","
+                    + string.Join(",", form["s1"], form["s2"], form["s3"], form["s4"], form["s5"], form["s6"], form["s7"], form["s8"])
+                    + ",\"" + form["xSpent"] + "\"]]";
+                return "1 saved";
+            case "/testing/getLast8Score.php":
+                string last;
+                return LastScores.TryGetValue(form["permit_ID"] ?? string.Empty, out last) ? last : "[]";
+            case "/testing/loginOnline.php":
+                Online[form["email"] ?? string.Empty] = form["online"];
+                return "1";
+            case "/testing/saveCertData.php":
+                CertQty[form["xid"] ?? string.Empty] = form["xQty"];
+                return "1";
+            case "/testing/SetUserAgree.php":
+                Agreed.Add(form["email"]);
+                return "1";
+            default:
+                return null;
         }
     }
 }

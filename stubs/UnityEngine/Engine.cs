@@ -130,12 +130,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Puts objects into the running scene and wakes them; their fields are set already.</summary>
-        public static void Add(params GameObject[] objects)
+        /// <summary>Puts an object into the running scene and wakes it; its fields are set already.</summary>
+        public static void Add(GameObject go)
         {
-            scene.AddRange(objects);
-            foreach (GameObject go in objects)
-                foreach (Component c in go.components.ToList()) Send(c, "Awake");
+            scene.Add(go);
+            foreach (Component c in go.components.ToList()) Send(c, "Awake");
         }
 
         /// <summary>
