@@ -337,10 +337,10 @@ public partial class pubvar
     public static bool ScoreAlreadySent = false;
 
     //PHP 檔案
-    public static string serverBaseAddr = System.Environment.GetEnvironmentVariable("SERVER_BASE_ADDR") ?? "http://www.contoso-tw.example";
-    public static string serverBaseAddrSC = "http://www.contoso-cn.example/portal2";
-    public static string HelpBaseAddr = "http://www2.contoso-world.example/directions/PELC_directions2-cht.php";
-    public static string HelpBaseAddrSC = "http://www2.contoso-world.example/directions/PELC_directions2-chs.php";
+    public static string serverBaseAddr = System.Environment.GetEnvironmentVariable("SERVER_BASE_ADDR") ?? "https://www.contoso-tw.example";
+    public static string serverBaseAddrSC = "https://www.contoso-cn.example/portal2";
+    public static string HelpBaseAddr = "https://www2.contoso-world.example/directions/PELC_directions2-cht.php";
+    public static string HelpBaseAddrSC = "https://www2.contoso-world.example/directions/PELC_directions2-chs.php";
 
     public static string serverAddr = serverBaseAddr + "/VQScore010";
     public static string LoginURL = serverBaseAddr + "/testing/loginget5th.php";

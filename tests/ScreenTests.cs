@@ -1,5 +1,10 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -281,5 +286,29 @@ public class ScreenTests
         Play.Scene("ReConfirmScene");
         pubvar.getLastScoreURL = url;
         Assert.Contains(pubvar.StrTable[15], Play.Screen);
+    }
+
+    [Fact]
+    public void ReConfirm_AsksTheGamesOwnServerOverHttpsWhenNoAddressIsSet()
+    {
+        // The host alone, through a proxy that keeps the first line of what the request asks of it.
+        TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
+        proxy.Start();
+        string proxyAddr = "http://127.0.0.1:" + ((IPEndPoint)proxy.LocalEndpoint).Port;
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", "Player.dll ReConfirmScene") { RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = AppContext.BaseDirectory };
+        start.Environment.Remove("SERVER_BASE_ADDR");
+        foreach (string name in new[] { "no_proxy", "NO_PROXY", "all_proxy", "ALL_PROXY" }) start.Environment.Remove(name);
+        foreach (string name in new[] { "http_proxy", "https_proxy", "HTTP_PROXY", "HTTPS_PROXY" }) start.Environment[name] = proxyAddr;
+        using (Process player = Process.Start(start))
+        {
+            player.StandardInput.Close();
+            Task<TcpClient> accepted = proxy.AcceptTcpClientAsync();
+            Assert.True(accepted.Wait(30000));
+            string request = new StreamReader(accepted.Result.GetStream()).ReadLine();
+            accepted.Result.Close();
+            proxy.Stop();
+            player.WaitForExit();
+            Assert.StartsWith("CONNECT www.contoso-tw.example:443 ", request);
+        }
     }
 }
