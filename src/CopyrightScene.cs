@@ -104,23 +104,27 @@ public class CopyrightScene : MonoBehaviour {
    				if (pubvar.numOnLine > 0) {
 		    		pubvar.numOnLine--;
 		    	}
-				StartCoroutine(xxx.LoginOnline(pubvar.numOnLine.ToString()));
-				// StartCoroutine returns at the coroutine's first yield, so the check below reads
-				// WantToLogut before any later part of LoginOnline runs.
+				StartCoroutine(Logout());
 				StartCoroutine(myWait());
-				if (!pubvar.WantToLogut) {
-					pubvar.myMsg = pubvar.StrTable[138];
-				}
-				else {
-					pubvar.LoginSuccessFlag = 0;
-					pubvar.myMsg = pubvar.StrTable[17];
-				}
 			}
 			else {
 				Application.Quit();		
 			}								
 		}
         pubvar.LowTitle2 (guiStyle);
+	}
+	/// <summary>
+	/// Sends the logout and, once LoginOnline has ended, shows whether it went through.
+	/// </summary>
+	IEnumerator Logout(){
+		yield return StartCoroutine(xxx.LoginOnline(pubvar.numOnLine.ToString()));
+		if (!pubvar.WantToLogut) {
+			pubvar.myMsg = pubvar.StrTable[138];
+		}
+		else {
+			pubvar.LoginSuccessFlag = 0;
+			pubvar.myMsg = pubvar.StrTable[17];
+		}
 	}
 	/// <summary>
 	/// Re-enables the buttons five seconds after logout starts.

@@ -187,7 +187,7 @@ public class ScreenTests
         pubvar.yusedQtyFlag = 0;
         pubvar.atxt1 = "C-1";
         pubvar.xusedQty = 5;
-        Play.Scene("CopyrightScene", "click Quit", "wait 0.1");
+        Play.Scene("CopyrightScene", "click Quit", "wait 0.2");
 
         Assert.Equal("2", Play.Server.Online["amy@example.com"]);
         Assert.Equal("5", Play.Server.CertQty["C-1"]);

@@ -76,13 +76,21 @@ namespace UnityEngine
         internal bool started;
 
         /// <summary>Runs the routine to its first yield at once; the frame loop resumes it.</summary>
-        public void StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             Engine.Routine r = new Engine.Routine { owner = this, body = routine };
             if (Engine.Step(r)) Engine.routines.Add(r);
+            else r.coroutine.done = true;
+            return r.coroutine;
         }
 
         public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
+    }
+
+    /// <summary>A started routine; a routine that yields it waits until it has ended.</summary>
+    public class Coroutine
+    {
+        internal bool done;
     }
 
     public class WaitForSeconds
@@ -107,6 +115,7 @@ namespace UnityEngine
             public IEnumerator body;
             public int frame;
             public double until;
+            public Coroutine coroutine = new Coroutine();
         }
 
         internal static readonly List<GameObject> scene = new List<GameObject>();
@@ -152,7 +161,11 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Behaviours()) Send(b, "Update");
             foreach (Routine r in routines.ToList())
-                if (routines.Contains(r) && Due(r) && !Step(r)) routines.Remove(r);
+                if (routines.Contains(r) && Due(r) && !Step(r))
+                {
+                    routines.Remove(r);
+                    r.coroutine.done = true;
+                }
             if (input != null) Pass(input);
             GUI.LastPass = Pass(new UserInput());
             if (nextScene == null) return false;
@@ -184,6 +197,7 @@ namespace UnityEngine
         {
             object wait = r.body.Current;
             if (wait is WaitForSeconds) return time >= r.until - 1e-4;
+            if (wait is Coroutine c) return c.done;
             return wait is WWW || frame > r.frame;
         }
 
