@@ -124,7 +124,7 @@ public partial class pubvar : MonoBehaviour
         {
             if (toggleTxt[ix])
             {
-                grphScores[ix] = Mathf.RoundToInt(100 * oxs[0, ix] / (mypicknum[ix] - 1));
+                grphScores[ix] = Mathf.RoundToInt(100f * oxs[0, ix] / (mypicknum[ix] - 1));
             }
             else
             {
