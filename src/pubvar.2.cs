@@ -161,15 +161,15 @@ public partial class pubvar : MonoBehaviour
                     do
                     {
                         // Random.Range with ints excludes the upper bound, so j runs from 1 to
-                        // myint - 2. Index 0 is never drawn.
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        // myint - 1. Index 0 is never drawn.
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((mydic.xused[j] == true));// find unused one in array, use flag xused to decide
                 }
                 else
                 {
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((mydic.xtxused[j] == testnum));// find unused one in partition array,  use number xtxused to result xused
                 }
                 mydic.xused[j] = true;
@@ -200,19 +200,19 @@ public partial class pubvar : MonoBehaviour
                 {//no attr at all
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((myoptions[0] == j) || targetAvoidStr.Contains(Convert.ToString(mydic.sntid[j])));
                     myoptions[1] = j;
                     
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || targetAvoidStr.Contains(Convert.ToString(mydic.sntid[j])));
                     myoptions[2] = j;
 
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || (myoptions[2] == j) || targetAvoidStr.Contains(Convert.ToString(mydic.sntid[j])));
                     myoptions[3] = j;
                 }
@@ -222,12 +222,12 @@ public partial class pubvar : MonoBehaviour
                     myoptions[1] = k;
                     do
                     {//find 1 to distribute randomly for those w/o pref att
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || targetAvoidStr.Contains(Convert.ToString(mydic.sntid[j])));
                     myoptions[2] = j;
                     do
                     {//find 1 to distribute randomly for those w/o pref att
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || (myoptions[2] == j) || targetAvoidStr.Contains(Convert.ToString(mydic.sntid[j])));
                     myoptions[3] = j;
                 }
@@ -243,7 +243,7 @@ public partial class pubvar : MonoBehaviour
                     myoptions[i % 3 + 1] = k;//myoptions[0,i]: idx matches attrTmp[0]，move 1 down for anothr of 1,2,3
                     do
                     {//attrTmp[2]
-                        j = UnityEngine.Random.Range(1, myint - 1);
+                        j = UnityEngine.Random.Range(1, myint);
                     } while ((myoptions[0] == j) || myoptions[i] == j || (myoptions[i % 3 + 1] == j) || targetAvoidStr.Contains(Convert.ToString(mydic.sntid[j])));
                     myoptions[(i + 1) % 3 + 1] = j;
                 }
@@ -292,14 +292,14 @@ public partial class pubvar : MonoBehaviour
                 {
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((mydialog.xused[j] == true));// find unused one in array, use flag xused to decide
                 }
                 else
                 {
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((mydialog.xtxused[j] == testnum));// find unused one in partition array,  use number xtxused to result xused
                 }
                 mydialog.xused[j] = true;
@@ -327,17 +327,17 @@ public partial class pubvar : MonoBehaviour
                 {//no attr at all
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((myoptions[0] == j) || targetAvoidStr.Contains(Convert.ToString(mydialog.dsntid[j])));
                     myoptions[1] = j;
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || targetAvoidStr.Contains(Convert.ToString(mydialog.dsntid[j])));
                     myoptions[2] = j;
                     do
                     {
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || (myoptions[2] == j) || targetAvoidStr.Contains(Convert.ToString(mydialog.dsntid[j])));
                     myoptions[3] = j;
 
@@ -348,12 +348,12 @@ public partial class pubvar : MonoBehaviour
                     myoptions[1] = k;
                     do
                     {//find 1 to distribute randomly for those w/o pref att
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || targetAvoidStr.Contains(Convert.ToString(mydialog.dsntid[j])));
                     myoptions[2] = j;
                     do
                     {//find 1 to distribute randomly for those w/o pref att
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((myoptions[0] == j) || (myoptions[1] == j) || (myoptions[2] == j) || targetAvoidStr.Contains(Convert.ToString(mydialog.dsntid[j])));
                     myoptions[3] = j;
                 }
@@ -366,7 +366,7 @@ public partial class pubvar : MonoBehaviour
                     myoptions[i % 3 + 1] = k;//myoptions[0,i]: idx matches attrTmp[0]，move 1 down for anothr of 1,2,3
                     do
                     {//attrTmp[2] for the last one
-                        j = UnityEngine.Random.Range(1, myintDia - 1);
+                        j = UnityEngine.Random.Range(1, myintDia);
                     } while ((myoptions[0] == j) || myoptions[i] == j || (myoptions[i % 3 + 1] == j) || targetAvoidStr.Contains(Convert.ToString(mydialog.dsntid[j])));
                     myoptions[(i + 1) % 3 + 1] = j;
                 }
