@@ -289,7 +289,7 @@ public class ScreenTests
     }
 
     [Fact]
-    public void ReConfirm_AsksTheGamesOwnServerOverHttpsWhenNoAddressIsSet()
+    public async Task ReConfirm_AsksTheGamesOwnServerOverHttpsWhenNoAddressIsSet()
     {
         // The host alone, through a proxy that keeps the first line of what the request asks of it.
         TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
@@ -302,10 +302,9 @@ public class ScreenTests
         using (Process player = Process.Start(start))
         {
             player.StandardInput.Close();
-            Task<TcpClient> accepted = proxy.AcceptTcpClientAsync();
-            Assert.True(accepted.Wait(30000));
-            string request = new StreamReader(accepted.Result.GetStream()).ReadLine();
-            accepted.Result.Close();
+            TcpClient client = await proxy.AcceptTcpClientAsync().WaitAsync(TimeSpan.FromSeconds(30));
+            string request = new StreamReader(client.GetStream()).ReadLine();
+            client.Close();
             proxy.Stop();
             player.WaitForExit();
             Assert.StartsWith("CONNECT www.contoso-tw.example:443 ", request);
