@@ -80,7 +80,6 @@ namespace UnityEngine
         {
             Engine.Routine r = new Engine.Routine { owner = this, body = routine };
             if (Engine.Step(r)) Engine.routines.Add(r);
-            else r.coroutine.done = true;
             return r.coroutine;
         }
 
@@ -161,11 +160,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Behaviours()) Send(b, "Update");
             foreach (Routine r in routines.ToList())
-                if (routines.Contains(r) && Due(r) && !Step(r))
-                {
-                    routines.Remove(r);
-                    r.coroutine.done = true;
-                }
+                if (routines.Contains(r) && Due(r) && !Step(r)) routines.Remove(r);
             if (input != null) Pass(input);
             GUI.LastPass = Pass(new UserInput());
             if (nextScene == null) return false;
@@ -201,10 +196,14 @@ namespace UnityEngine
             return wait is WWW || frame > r.frame;
         }
 
-        /// <summary>Resumes a routine to its next yield; false once it has ended.</summary>
+        /// <summary>Resumes a routine to its next yield; false once it has ended, and its Coroutine is done.</summary>
         internal static bool Step(Routine r)
         {
-            if (!Guard(() => r.body.MoveNext())) return false;
+            if (!Guard(() => r.body.MoveNext()))
+            {
+                r.coroutine.done = true;
+                return false;
+            }
             r.frame = frame;
             if (r.body.Current is WaitForSeconds w) r.until = time + w.seconds;
             return true;
