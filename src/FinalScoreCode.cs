@@ -80,35 +80,35 @@ public class FinalScoreCode : MonoBehaviour {
 					if (pubvar.oxs[0, i] + pubvar.oxs[1, i] == (pubvar.mypicknum[i] - 1)) {
 						// The score is rounded. For example, 7 right with mypicknum 10 gives
 						// 700 / 9 = 77.8, so 78.
-						TotalScoreTmp += Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)));
+						TotalScoreTmp += Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1));
 						if (i >= 1 && i <= 6) {
-							TotalScore1to6 += Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)));
+							TotalScore1to6 += Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1));
 							Time1to6 += pubvar.oxs[2, i];
 						} else {
-							TotalScore7to8 += Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)));
+							TotalScore7to8 += Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1));
 							Time7to8 += pubvar.oxs[2, i];
 						}
 						finalstr += pubvar.StrTable[58] + i + pubvar.StrTable[59];
-						finalstr += "<color=blue>" + string.Format("{0,3:###}", (Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1))).ToString())) + "</color>";
+						finalstr += "<color=blue>" + string.Format("{0,3:###}", (Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)).ToString())) + "</color>";
 							finalstr += pubvar.StrTable[166] + pubvar.StrTable[60] + myTimer.timeStr(pubvar.oxs[2, i]) + " ";
 						
 						if (i == 7 || i == 8) {
 							if (i == 7) {
 								// Parts 7 and 8 pass at 40, while parts 1 to 6 pass at 70.
-								pass7 = (Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1))) >= 40);
+								pass7 = (Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)) >= 40);
 								finalstr += pass7 ? pubvar.StrTable[160] : pubvar.StrTable[161];
 							}//i == 7
 							if (i == 8) {
-								pass8 = (Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1))) >= 40);
+								pass8 = (Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)) >= 40);
 								finalstr += pass8 ? pubvar.StrTable[160] : pubvar.StrTable[161];
 							}//i == 8
 						} else {
-							finalstr += (Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1))) >= 70) ? pubvar.StrTable[160] : pubvar.StrTable[161];
+							finalstr += (Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)) >= 70) ? pubvar.StrTable[160] : pubvar.StrTable[161];
 							// pass6 counts passed parts 1 to 6. A full pass needs all six plus
 							// parts 7 and 8.
-							pass6 +=(Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1))) >= 70) ? 1 : 0;
+							pass6 +=(Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)) >= 70) ? 1 : 0;
 						}
-						pubvar.oxs[0, 0] += Mathf.RoundToInt((100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1)));
+						pubvar.oxs[0, 0] += Mathf.RoundToInt(100f * pubvar.oxs[0, i] / (pubvar.mypicknum[i] - 1));
 						pubvar.oxs[2, 0] += pubvar.oxs[2, i];
 						
 					} else {//受測且未完成
@@ -244,14 +244,14 @@ public class FinalScoreCode : MonoBehaviour {
 			form.AddField("auth_ID", "0");
 			form.AddField("xgrade", pubvar.myGrade);
 			
-			form.AddField("s1", Mathf.RoundToInt ((100f * pubvar.oxs [0,1] / (pubvar.mypicknum [1]-1))));
-			form.AddField("s2", Mathf.RoundToInt ((100f * pubvar.oxs [0,2] / (pubvar.mypicknum [2]-1))));
-			form.AddField("s3", Mathf.RoundToInt ((100f * pubvar.oxs [0,3] / (pubvar.mypicknum [3]-1))));
-			form.AddField("s4", Mathf.RoundToInt ((100f * pubvar.oxs [0,4] / (pubvar.mypicknum [4]-1))));
-			form.AddField("s5", Mathf.RoundToInt ((100f * pubvar.oxs [0,5] / (pubvar.mypicknum [5]-1))));
-			form.AddField("s6", Mathf.RoundToInt ((100f * pubvar.oxs [0,6] / (pubvar.mypicknum [6]-1))));
-			form.AddField("s7", Mathf.RoundToInt ((100f * pubvar.oxs [0,7] / (pubvar.mypicknum [7]-1))));
-			form.AddField("s8", Mathf.RoundToInt ((100f * pubvar.oxs [0,8] / (pubvar.mypicknum [8]-1))));
+			form.AddField("s1", Mathf.RoundToInt (100f * pubvar.oxs [0,1] / (pubvar.mypicknum [1]-1)));
+			form.AddField("s2", Mathf.RoundToInt (100f * pubvar.oxs [0,2] / (pubvar.mypicknum [2]-1)));
+			form.AddField("s3", Mathf.RoundToInt (100f * pubvar.oxs [0,3] / (pubvar.mypicknum [3]-1)));
+			form.AddField("s4", Mathf.RoundToInt (100f * pubvar.oxs [0,4] / (pubvar.mypicknum [4]-1)));
+			form.AddField("s5", Mathf.RoundToInt (100f * pubvar.oxs [0,5] / (pubvar.mypicknum [5]-1)));
+			form.AddField("s6", Mathf.RoundToInt (100f * pubvar.oxs [0,6] / (pubvar.mypicknum [6]-1)));
+			form.AddField("s7", Mathf.RoundToInt (100f * pubvar.oxs [0,7] / (pubvar.mypicknum [7]-1)));
+			form.AddField("s8", Mathf.RoundToInt (100f * pubvar.oxs [0,8] / (pubvar.mypicknum [8]-1)));
 			
 			form.AddField("sTotal", pubvar.oxs[0,0]);
 			form.AddField("xSpent", myTimer.timeStr(pubvar.oxs[2,0]));
