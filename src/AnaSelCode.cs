@@ -19,7 +19,7 @@ public class AnaSelCode : MonoBehaviour {
 	
 	public GUISkin testGUIskin;
 	
-    private pubvar xxx = new pubvar();
+    private pubvar myPubvar = new pubvar();
 	private GUIStyle guiStyle = new GUIStyle();
     private GUIStyle guiStyle2 = new GUIStyle();
 	
@@ -28,7 +28,7 @@ public class AnaSelCode : MonoBehaviour {
 		// Screen width and the shared scale are refreshed on every entry to this scene, so the
 		// OnGUI layout follows the current screen.
 		pubvar.myScreenW = Screen.width;
-        xxx.AdjScale();  
+        myPubvar.AdjScale();  
         // Zero means no report chosen yet, and the dialog starts closed so it never shows on
         // entry.
         pubvar.anaSelectItem = 0;
@@ -221,7 +221,7 @@ public class AnaSelCode : MonoBehaviour {
 		// Drawn on every OnGUI pass while the flag stays true.
 		if (pubvar.MyYNdiag) {
 			pubvar.myMsg = pubvar.StrTable[168];
-	        xxx.myDrawYNWin();
+	        myPubvar.myDrawYNWin();
 		}
         if (pubvar.MyYesBtn) {
         	// Cleared before loading because the flag is shared static state and would still read

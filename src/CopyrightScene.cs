@@ -15,12 +15,12 @@ public class CopyrightScene : MonoBehaviour {
 	
 	public GUISkin testGUIskin;
 	
-    private pubvar xxx = new pubvar();
+    private pubvar myPubvar = new pubvar();
 	private GUIStyle guiStyle = new GUIStyle();
     private GUIStyle guiStyle2 = new GUIStyle();
 	
 	void Start () {
-        xxx.AdjScale();       
+        myPubvar.AdjScale();       
         myMsg3 = string.Empty;
         pubvar.myMsg = pubvar.myTitle + pubvar.StrTable[57] + "\n" +
                        pubvar.myTitle2 + "\n" + "http://www.sampletesting.example\nSample WeChat ID:SampleService";
@@ -117,7 +117,7 @@ public class CopyrightScene : MonoBehaviour {
 	/// Sends the logout and, once LoginOnline has ended, shows whether it went through.
 	/// </summary>
 	IEnumerator Logout(){
-		yield return StartCoroutine(xxx.LoginOnline(pubvar.numOnLine.ToString()));
+		yield return StartCoroutine(myPubvar.LoginOnline(pubvar.numOnLine.ToString()));
 		if (!pubvar.WantToLogut) {
 			pubvar.myMsg = pubvar.StrTable[138];
 		}

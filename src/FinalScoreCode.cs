@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class FinalScoreCode : MonoBehaviour {
 
 	//PubVar
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 	HHFtimer myTimer = new HHFtimer();
 	
 	private bool sendStatus;
@@ -40,7 +40,7 @@ public class FinalScoreCode : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-			xxx.AdjScale();		//for xinit();  
+			myPubvar.AdjScale();		//for xinit();  
 			sendStatus = true;
 	}//start
 	
@@ -281,8 +281,8 @@ public class FinalScoreCode : MonoBehaviour {
 				   	// Expects myServerTime shaped like "14:05:09", which yields "140509" in the
 				   	// name.
 				   	string xpath = zyz+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG";
-					Application.CaptureScreenshot (xxx.pathForDocumentsFile (xpath));
-					myMsg2 += pubvar.StrTable[68] + xxx.pathForDocumentsFile(string.Empty);
+					Application.CaptureScreenshot (myPubvar.pathForDocumentsFile (xpath));
+					myMsg2 += pubvar.StrTable[68] + myPubvar.pathForDocumentsFile(string.Empty);
 				}
 				
 				if (pubvar.xmode != 2) {
@@ -303,8 +303,8 @@ public class FinalScoreCode : MonoBehaviour {
 						showGraph = false;
 						string zyz = pubvar.myTitlePath.Replace("\n", " ");
                         string xpath = zyz + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0, 2) + pubvar.myServerTime.Substring(3, 2) + pubvar.myServerTime.Substring(6, 2) + ".PNG";
-					   	Application.CaptureScreenshot (xxx.pathForDocumentsFile (xpath));					
-						myMsg2 += pubvar.StrTable[68] + xxx.pathForDocumentsFile(string.Empty);
+					   	Application.CaptureScreenshot (myPubvar.pathForDocumentsFile (xpath));					
+						myMsg2 += pubvar.StrTable[68] + myPubvar.pathForDocumentsFile(string.Empty);
 					}
 
                     if (pubvar.xmode != 2) {

@@ -6,8 +6,8 @@ public class ReConfirm : MonoBehaviour
     public Texture2D specIcon;
     public Texture2D p2Texture;
 
-    private pubvar xxx = new pubvar();
-    private FinalScoreCode xxxFS = new FinalScoreCode();
+    private pubvar myPubvar = new pubvar();
+    private FinalScoreCode myFinalScore = new FinalScoreCode();
     private string LastScoreStr;
 
     private GUIStyle guiStyle = new GUIStyle();
@@ -21,14 +21,14 @@ public class ReConfirm : MonoBehaviour
     void Start()
     {
         pubvar.myScreenW = Screen.width;
-        xxx.AdjScale();
+        myPubvar.AdjScale();
 
         mychkbox = false;
         mychkbox2 = false;
 
         // Started once; OnGUI rebuilds the score line every frame from pubvar, so it shows
         // whatever values are present when drawn.
-        StartCoroutine(xxxFS.getLastScore());
+        StartCoroutine(myFinalScore.getLastScore());
     }
 
     void OnApplicationQuit()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// index 1, prepares the session and its textures, and opens test 6.
 /// </summary>
 public class StartSceneCode : MonoBehaviour {
-	private pubvar xxx = new pubvar();
+	private pubvar myPubvar = new pubvar();
 
 	void Start() {
 		// dict.txt: wid, sntid, photox, engword, chnword, fn, avoiditems, preferitems; tab-separated.
@@ -41,13 +41,13 @@ public class StartSceneCode : MonoBehaviour {
 		}
 		pubvar.TotalNumDialog = rows.Length;
 		pubvar.myintDia = pubvar.TotalNumDialog + 1;
-		xxx.Init_IdMap();
-		xxx.InitMyPick();
+		myPubvar.Init_IdMap();
+		myPubvar.InitMyPick();
 		// The answer field empty, filled and active, and the highlight of the answer that is playing.
-		pubvar.aa1 = xxx.MakeTex(2, 2, new Color(1f, 1f, 1f, 1f));
-		pubvar.aa2 = xxx.MakeTex(2, 2, new Color(1f, 1f, 0.8f, 1f));
-		pubvar.aa3 = xxx.MakeTex(2, 2, new Color(0.8f, 0.9f, 1f, 1f));
-		pubvar.aa6 = xxx.MakeTex(2, 2, new Color(1f, 0.9f, 0.3f, 1f));
+		pubvar.aa1 = myPubvar.MakeTex(2, 2, new Color(1f, 1f, 1f, 1f));
+		pubvar.aa2 = myPubvar.MakeTex(2, 2, new Color(1f, 1f, 0.8f, 1f));
+		pubvar.aa3 = myPubvar.MakeTex(2, 2, new Color(0.8f, 0.9f, 1f, 1f));
+		pubvar.aa6 = myPubvar.MakeTex(2, 2, new Color(1f, 0.9f, 0.3f, 1f));
 		Application.LoadLevel("p6Scene");
 	}
 

@@ -17,7 +17,7 @@ public class anaP1Code : MonoBehaviour
     public Texture2D btnTexture;
 
     private int testnum = 1;
-    private pubvar xxx = new pubvar();
+    private pubvar myPubvar = new pubvar();
     private GUIStyle guiStyle = new GUIStyle();
     private GUIStyle guiStyle2 = new GUIStyle();
     private GUIStyle guiStyle3 = new GUIStyle();
@@ -31,7 +31,7 @@ public class anaP1Code : MonoBehaviour
     void Start()
     {
         pubvar.myScreenW = Screen.width;
-        xxx.AdjScale();
+        myPubvar.AdjScale();
 
         pubvar.xitem = 1;  //start from the next one
 
@@ -135,23 +135,23 @@ public class anaP1Code : MonoBehaviour
         {
             // The argument matches the row beside each button: 0 the target word, 1 to 4 the
             // options at the same height.
-            xxx.ResetAllmyWin(0);
+            myPubvar.ResetAllmyWin(0);
         }
         if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 300, 60, 40), btn2Texture, testGUIskin.customStyles[1]))
         {
-            xxx.ResetAllmyWin(1);
+            myPubvar.ResetAllmyWin(1);
         }
         if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 345, 60, 40), btn2Texture, testGUIskin.customStyles[1]))
         {
-            xxx.ResetAllmyWin(2);
+            myPubvar.ResetAllmyWin(2);
         }
         if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 390, 60, 40), btn2Texture, testGUIskin.customStyles[1]))
         {
-            xxx.ResetAllmyWin(3);
+            myPubvar.ResetAllmyWin(3);
         }
         if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 435, 60, 40), btn2Texture, testGUIskin.customStyles[1]))
         {
-            xxx.ResetAllmyWin(4);
+            myPubvar.ResetAllmyWin(4);
         }
 
         guiStyle.normal.textColor = pubvar.mycolor6;
@@ -176,7 +176,7 @@ public class anaP1Code : MonoBehaviour
         GUI.Label(new Rect(pubvar.deltaW + 65, 435, pubvar.baseW - 170, 40), pubvar.xoopt4, guiStyle3);
 
         pubvar.rightAndwrong(40, 485, testnum, xxitem, guiStyle);
-        xxx.myDrawWin();
+        myPubvar.myDrawWin();
 
         guiStyle2 = GUI.skin.button;
         guiStyle2.fontSize = 32;
@@ -187,7 +187,7 @@ public class anaP1Code : MonoBehaviour
             
             // moveNxtPre runs before the bound check, so the check sees xitem as that call leaves
             // it; p1test must follow any change.
-            xxx.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
+            myPubvar.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
             if (pubvar.xitem > 1) {
                 pubvar.xitem--;
                 p1test();
@@ -202,7 +202,7 @@ public class anaP1Code : MonoBehaviour
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2))
             {
-                xxx.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
+                myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
                 if (pubvar.xitem < (pubvar.mypicknum[testnum] - 1))
                 {
                     pubvar.xitem++;

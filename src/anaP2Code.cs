@@ -22,7 +22,7 @@ public class anaP2Code : MonoBehaviour
 	private string soundFile;
 	private string xy1;
 	
-	pubvar xxx = new pubvar();
+	pubvar myPubvar = new pubvar();
 
 	private int testnum = 2;
 	private int xitembase = 20;
@@ -40,7 +40,7 @@ public class anaP2Code : MonoBehaviour
 		// destroys it before the scene loads.
 		yaudio = gameObject.AddComponent<AudioSource>();
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		pubvar.xitem = 1;
 		pubvar.xEnd = false;
 		int i = 1;
@@ -96,19 +96,19 @@ public class anaP2Code : MonoBehaviour
 		GUI.Label(new Rect(pubvar.deltaW + 330, 105, 550, 40), pubvar.testTitles[2], guiStyle );
 		// test goto
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 200, 60, 40), btn2Texture, testGUIskin.customStyles[1] ) ){
-			xxx.ResetAllmyWin(0);
+			myPubvar.ResetAllmyWin(0);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 300, 60, 40), btn2Texture, testGUIskin.customStyles[1] ) ){
-			xxx.ResetAllmyWin(1);
+			myPubvar.ResetAllmyWin(1);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 345, 60, 40), btn2Texture, testGUIskin.customStyles[1] ) ){
-			xxx.ResetAllmyWin(2);
+			myPubvar.ResetAllmyWin(2);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 390, 60, 40), btn2Texture, testGUIskin.customStyles[1] ) ){
-			xxx.ResetAllmyWin(3);
+			myPubvar.ResetAllmyWin(3);
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 435, 60, 40), btn2Texture, testGUIskin.customStyles[1] ) ){
-			xxx.ResetAllmyWin(4);
+			myPubvar.ResetAllmyWin(4);
 		}
 //====================================== main body
 		pubvar.TheXitem(40, 560, guiStyle);
@@ -151,12 +151,12 @@ public class anaP2Code : MonoBehaviour
 
 		pubvar.rightAndwrong(40, 490, testnum, xitem2, guiStyle);
 
-		xxx.myDrawWin();
+		myPubvar.myDrawWin();
 		guiStyle2  = GUI.skin.button;
 		guiStyle2.fontSize = 32; guiStyle2.alignment = TextAnchor.MiddleCenter;
 		xy1 = pubvar.xitem > 1 ? pubvar.StrTable[52] : pubvar.StrTable[53];
 		if( pubvar.xitem > 1 && GUI.Button(new Rect(pubvar.deltaW + 45, 625, 200, 50), xy1, guiStyle2) == true)  {
-			xxx.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
+			myPubvar.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
 			// Keeps xitem at or above 1.
 			if (pubvar.xitem > 1) {pubvar.xitem--; p2test();}
 		}
@@ -165,7 +165,7 @@ public class anaP2Code : MonoBehaviour
 		// the last item.
 		if(pubvar.mypick.youranswer[xitem2+1] != null || pubvar.xitem == pubvar.mypicknum[testnum] - 1  ) {
 			if( GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2) == true ){
-				xxx.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
+				myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
 				// Keeps xitem at or below mypicknum[testnum] - 1.
 				if (pubvar.xitem < pubvar.mypicknum[testnum] - 1) { pubvar.xitem++; p2test();}
 			}

@@ -17,7 +17,7 @@ public class anaP3Code : MonoBehaviour
 	public Texture2D specIcon;
 	public Texture2D p2Texture; 
 	public Texture2D btn2Texture; 
-	private pubvar xxx = new pubvar(); 
+	private pubvar myPubvar = new pubvar(); 
 	int testnum = 3; 
 	/// <summary>
 	/// Offset from item number to mypick slot. With 40, item 5 reads slot 45.
@@ -35,7 +35,7 @@ public class anaP3Code : MonoBehaviour
 		yaudio = GetComponent<AudioSource>();
 		yaudio = gameObject.AddComponent<AudioSource>()as AudioSource; 
 		pubvar.myScreenW = Screen.width; 
-		xxx.AdjScale();      
+		myPubvar.AdjScale();      
 		pubvar.xitem = 1; 
 		pubvar.xEnd= false; 
 		int i = 1;
@@ -89,7 +89,7 @@ public class anaP3Code : MonoBehaviour
 		guiStyle.alignment = TextAnchor.MiddleLeft;
 		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[3], guiStyle);				
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40),btn2Texture, testGUIskin.customStyles[1])){  
-			xxx. ResetAllmyWin(0); 
+			myPubvar.ResetAllmyWin(0); 
 		}
 		// right and wrong indications
 		pubvar.TheXitem(40,560,guiStyle);     
@@ -140,7 +140,7 @@ public class anaP3Code : MonoBehaviour
 	
 		// show right & wrong
 		pubvar.rightAndwrong(40,490,testnum,i,guiStyle);   
-		xxx. myDrawWin();
+		myPubvar.myDrawWin();
 		
 		// ---------- next && previous continue 
 		guiStyle2 = GUI.skin.button;
@@ -152,7 +152,7 @@ public class anaP3Code : MonoBehaviour
 		if (pubvar.xitem > 1 && GUI.Button(new Rect(pubvar.deltaW+45, 625, 200, 50), xy1, guiStyle2)){ 
 			// moveNxtPre gets the filter state first. The bound check below uses xitem as that
 			// call leaves it.
-			xxx.moveNxtPre(-1,toggleErrOnly,xitembase,testnum); 
+			myPubvar.moveNxtPre(-1,toggleErrOnly,xitembase,testnum); 
 			if(pubvar.xitem>1){  
 				pubvar.xitem--;
 				p3test(); 
@@ -164,7 +164,7 @@ public class anaP3Code : MonoBehaviour
 		// last item the caption becomes StrTable[55] and a click does not advance.
 		if (pubvar.mypick.youranswer[i +1] !=null ||pubvar.xitem  == pubvar.mypicknum[testnum]-1){  
 			if (GUI.Button(new Rect(pubvar.deltaW+290, 625, 200, 50), xy1, guiStyle2)){   
-				xxx.moveNxtPre(1,toggleErrOnly,xitembase,testnum); 
+				myPubvar.moveNxtPre(1,toggleErrOnly,xitembase,testnum); 
 				if(pubvar.xitem<pubvar.mypicknum[testnum] - 1){ 
 					pubvar.xitem++;
 					p3test(); 

@@ -17,7 +17,7 @@ public class anaP4Code : MonoBehaviour
 	public Texture2D specIcon;
 	public Texture2D p2Texture; 
 	public Texture2D btn2Texture; 
-	private pubvar xxx = new pubvar(); 
+	private pubvar myPubvar = new pubvar(); 
 	int testnum = 4; 
 	/// <summary>
 	/// Offset from item number to mypick slot. With 60, item 3 reads slot 63.
@@ -37,7 +37,7 @@ public class anaP4Code : MonoBehaviour
 		yaudio = GetComponent<AudioSource>();
 		yaudio = gameObject.AddComponent<AudioSource>()as AudioSource; 
 		pubvar.myScreenW = Screen.width; 
-		xxx.AdjScale();      
+		myPubvar.AdjScale();      
 		pubvar.xitem = 1; 
 		pubvar.xEnd= false; 
 		int i = 1;
@@ -91,21 +91,21 @@ public class anaP4Code : MonoBehaviour
 		guiStyle.alignment = TextAnchor.MiddleLeft;
 		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[4], guiStyle);				
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,200,60,40),btn2Texture, testGUIskin.customStyles[1])){  
-			xxx. ResetAllmyWin(0); 
+			myPubvar.ResetAllmyWin(0); 
 		}
 		// The buttons at y 300, 345, 390 and 435 line up with the four option rows and pass 1 to
 		// 4. The one at y 200 passes 0.
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,300,60,40),btn2Texture, testGUIskin.customStyles[1])){  
-			xxx. ResetAllmyWin(1); 
+			myPubvar.ResetAllmyWin(1); 
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,345,60,40),btn2Texture, testGUIskin.customStyles[1])){  
-			xxx. ResetAllmyWin(2); 
+			myPubvar.ResetAllmyWin(2); 
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,390,60,40),btn2Texture, testGUIskin.customStyles[1])){  
-			xxx. ResetAllmyWin(3); 
+			myPubvar.ResetAllmyWin(3); 
 		}
 		if (GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-100,435,60,40),btn2Texture, testGUIskin.customStyles[1])){  
-			xxx. ResetAllmyWin(4); 
+			myPubvar.ResetAllmyWin(4); 
 		}
 		// right and wrong indications
 		pubvar.TheXitem(40,560,guiStyle);     
@@ -152,7 +152,7 @@ public class anaP4Code : MonoBehaviour
 		// show right & wrong
 		pubvar.rightAndwrong(40,490,testnum,i,guiStyle);   
 		
-		xxx. myDrawWin();
+		myPubvar.myDrawWin();
 		
 		// ---------- next && previous continue 
 		guiStyle2 = GUI.skin.button;
@@ -164,7 +164,7 @@ public class anaP4Code : MonoBehaviour
 		if (pubvar.xitem > 1 && GUI.Button(new Rect(pubvar.deltaW+45, 625, 200, 50), xy1, guiStyle2)){ 
 			// moveNxtPre gets the filter state first. The bound check below uses xitem as that
 			// call leaves it.
-			xxx.moveNxtPre(-1,toggleErrOnly,xitembase,testnum); 
+			myPubvar.moveNxtPre(-1,toggleErrOnly,xitembase,testnum); 
 			if(pubvar.xitem>1){  
 				pubvar.xitem--;
 				p4test(); 
@@ -176,7 +176,7 @@ public class anaP4Code : MonoBehaviour
 		// the caption becomes StrTable[55] and a click does not advance.
 		if (pubvar.mypick.youranswer[i +1] !=null ||pubvar.xitem  == pubvar.mypicknum[testnum]-1){  
 			if (GUI.Button(new Rect(pubvar.deltaW+290, 625, 200, 50), xy1, guiStyle2)){   
-				xxx.moveNxtPre(1,toggleErrOnly,xitembase,testnum); 
+				myPubvar.moveNxtPre(1,toggleErrOnly,xitembase,testnum); 
 				if(pubvar.xitem<pubvar.mypicknum[testnum] - 1){ 
 					pubvar.xitem++;
 					p4test(); 

@@ -12,7 +12,7 @@ public class anaP5Code : MonoBehaviour
 	public Texture2D specIcon;
 	public Texture2D p2Texture;
 	public Texture2D btn2Texture;
-	private pubvar xxx = new pubvar();
+	private pubvar myPubvar = new pubvar();
 	private int testnum = 5;
 	private int xitembase = 80;
 
@@ -32,7 +32,7 @@ public class anaP5Code : MonoBehaviour
 		yaudio = (AudioSource)gameObject.AddComponent("AudioSource");		
 
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		
 		pubvar.xitem = 1;
 		pubvar.xEnd = false;
@@ -99,7 +99,7 @@ public class anaP5Code : MonoBehaviour
 		
 		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW-100,200,60,40), btn2Texture,testGUIskin.customStyles[1])) //if the back button is pressed
 		{
-			xxx.ResetAllmyWin(0);
+			myPubvar.ResetAllmyWin(0);
 		}
 		pubvar.TheXitem(40,560, guiStyle);
 		toggleErrOnly = GUI.Toggle(new Rect(pubvar.deltaW + pubvar.baseW/2 +30, 530, 40, 40), toggleErrOnly, pubvar.StrTable[46],testGUIskin.customStyles[0]);
@@ -151,7 +151,7 @@ public class anaP5Code : MonoBehaviour
 		}
 
 		pubvar.rightAndwrong(40, 490, testnum, xitem, guiStyle);
-		xxx.myDrawWin();
+		myPubvar.myDrawWin();
 		guiStyle2 = UnityEngine.GUI.skin.button;
 		guiStyle2.fontSize = 32;
 		guiStyle2.alignment = TextAnchor.MiddleCenter;
@@ -161,7 +161,7 @@ public class anaP5Code : MonoBehaviour
 		if (pubvar.xitem > 1){
 			if  (GUI.Button (new Rect (pubvar.deltaW + 45, 625, 200, 50), xy1, guiStyle2)) //if the button is pressed
 			{
-				xxx.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
+				myPubvar.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
 				// moveNxtPre runs first. This step then moves by one only while still inside
 				// 1..mypicknum-1.
 				if (pubvar.xitem > 1){pubvar.xitem--; p5test();}
@@ -174,7 +174,7 @@ public class anaP5Code : MonoBehaviour
 		if (pubvar.mypick.youranswer[xitem+1] != null || pubvar.xitem == pubvar.mypicknum[testnum]-1) {
 			if  (GUI.Button (new Rect (pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2)) //if the button is pressed
 			{
-				xxx.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
+				myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
 				if (pubvar.xitem < pubvar.mypicknum[testnum]-1) {pubvar.xitem++;  p5test();}
 			}
 		}

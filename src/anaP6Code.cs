@@ -19,7 +19,7 @@ public class anaP6Code : MonoBehaviour
     string soundFile;
     string xy1;
 
-    pubvar xxx = new pubvar();
+    pubvar myPubvar = new pubvar();
 
     int testnum = 6;
     /// <summary>
@@ -39,7 +39,7 @@ public class anaP6Code : MonoBehaviour
         yaudio = (AudioSource)gameObject.AddComponent("AudioSource");
 
         pubvar.myScreenW = Screen.width;
-        xxx.AdjScale();
+        myPubvar.AdjScale();
 
         pubvar.xitem = 1;
         pubvar.xEnd = false;
@@ -114,7 +114,7 @@ public class anaP6Code : MonoBehaviour
 
         if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW - 100, 200, 60, 40), btn2Texture, testGUIskin.customStyles[1]))
         {
-            xxx.ResetAllmyWin(0);
+            myPubvar.ResetAllmyWin(0);
         }
         pubvar.TheXitem(40, 560, guiStyle);
 
@@ -171,7 +171,7 @@ public class anaP6Code : MonoBehaviour
 
         pubvar.rightAndwrong(40, 490, testnum, xitem2, guiStyle);
 
-        xxx.myDrawWin();
+        myPubvar.myDrawWin();
 
         // ------------  button -----------
         guiStyle2 = GUI.skin.button; guiStyle2.fontSize = 32;
@@ -181,7 +181,7 @@ public class anaP6Code : MonoBehaviour
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 45, 625, 200, 50), xy1, guiStyle2))
             {
-                xxx.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
+                myPubvar.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
                 // The guard keeps xitem at 1 or above.
                 if (pubvar.xitem > 1) { pubvar.xitem--; p6test(); }
             }
@@ -193,7 +193,7 @@ public class anaP6Code : MonoBehaviour
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2))
             {
-                xxx.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
+                myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
                 // On the last item the button only calls moveNxtPre, because xitem never passes
                 // mypicknum - 1.
                 if (pubvar.xitem < pubvar.mypicknum[testnum] - 1) { pubvar.xitem++; p6test(); }

@@ -18,7 +18,7 @@ public class anaP7Code : MonoBehaviour
     string soundFile;
     string xy1;
 
-    pubvar xxx = new pubvar();
+    pubvar myPubvar = new pubvar();
 
     int testnum = 7;
     /// <summary>
@@ -39,7 +39,7 @@ public class anaP7Code : MonoBehaviour
         yaudio = (AudioSource)gameObject.AddComponent("AudioSource");
 
         pubvar.myScreenW = Screen.width;
-        xxx.AdjScale();
+        myPubvar.AdjScale();
 
         pubvar.xitem = 1;
         pubvar.xEnd = false;
@@ -137,7 +137,7 @@ public class anaP7Code : MonoBehaviour
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 45, 625, 200, 50), xy1, guiStyle2))
             {
-                xxx.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
+                myPubvar.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
                 if (pubvar.xitem > 1) { pubvar.xitem--; p7test(); }                        
             }
         }
@@ -147,7 +147,7 @@ public class anaP7Code : MonoBehaviour
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2))
             {
-                xxx.moveNxtPre(1, toggleErrOnly, xitembase, testnum);                  
+                myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);                  
                 // The bound keeps xitem at most mypicknum - 1.
                 if (pubvar.xitem < pubvar.mypicknum[testnum] - 1) { pubvar.xitem++; p7test(); }                        
             }

@@ -19,7 +19,7 @@ public class anaP8Code : MonoBehaviour  {
 	public Texture2D			 btnTexture;
 	private string 				 soundFile;
 	
-	private pubvar xxx = new pubvar();
+	private pubvar myPubvar = new pubvar();
 	
 	private int testnum = 8;
 	private int xitembase = 140;
@@ -36,7 +36,7 @@ public class anaP8Code : MonoBehaviour  {
 		yaudio = gameObject.GetComponent<AudioSource>();
 		yaudio = (AudioSource) gameObject.AddComponent("AudioSource");
 		pubvar.myScreenW = Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		pubvar.xitem = 1;
 		pubvar.xEnd = false;
 		int i = 1;
@@ -134,7 +134,7 @@ public class anaP8Code : MonoBehaviour  {
 		xy1 = pubvar.xitem > 1 ? pubvar.StrTable[52] : pubvar.StrTable[53];
 		// There is no back button on the first item.
 		if (pubvar.xitem > 1 && GUI.Button(new Rect(pubvar.deltaW+45, 625, 200, 50), xy1, guiStyle2)) {
-			xxx.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
+			myPubvar.moveNxtPre(-1, toggleErrOnly, xitembase, testnum);
 			
 			if (pubvar.xitem > 1) {
 				pubvar.xitem --;
@@ -145,7 +145,7 @@ public class anaP8Code : MonoBehaviour  {
 		// The next button appears once the next slot holds an answer, or on the last item. On the
 		// last item xitem is never raised past mypicknum-1.
 		if ((pubvar.mypick.youranswer[xitem+1] != null || pubvar.xitem == pubvar.mypicknum[testnum]-1) && GUI.Button(new Rect(pubvar.deltaW+290, 625, 200, 50), xy1, guiStyle2)) {
-			xxx.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
+			myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
 			if (pubvar.xitem < pubvar.mypicknum[testnum]-1) {
 				pubvar.xitem ++;
 				p8test();

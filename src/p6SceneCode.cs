@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class p6SceneCode : MonoBehaviour {
 	private AudioSource yaudio;
-	private pubvar xxx = new pubvar ();
+	private pubvar myPubvar = new pubvar ();
 	private HHFtimer myTimer = new HHFtimer();
 	private int testnum = 6;
 	public Texture2D specIcon,p2Texture,t3Icon,btn2Texture;
@@ -26,7 +26,7 @@ public class p6SceneCode : MonoBehaviour {
 	// playback from here on.
 	yaudio=(AudioSource)gameObject.AddComponent  ( "AudioSource" );
 	pubvar.myScreenW=Screen.width;
-	xxx.AdjScale();
+	myPubvar.AdjScale();
 		if (pubvar.xmode == 2) {
 		pubvar.PreventRemoteControl ();
 		}
@@ -43,7 +43,7 @@ public class p6SceneCode : MonoBehaviour {
 	ytmp=pubvar.aa6;	
 	rePaintBtn(); 
 		// If GenItems returns false, no item is loaded and p6test is not run.
-		if(xxx.GenItems(true,testnum)) p6test();
+		if(myPubvar.GenItems(true,testnum)) p6test();
 	pubvar.timeRemaining=pubvar.timeLimit[testnum];
 	pubvar.MyMsgBox=true;
 	}
@@ -56,7 +56,7 @@ public class p6SceneCode : MonoBehaviour {
 	/// <summary>
 	/// Set xEnd before EndofTestX so later frames do not end the test a second time.
 	/// </summary>
-	void Update () { if (!pubvar.xEnd && myTimer.TestXOver() ) { pubvar.xEnd=true;xxx.EndofTestX(testnum);}}
+	void Update () { if (!pubvar.xEnd && myTimer.TestXOver() ) { pubvar.xEnd=true;myPubvar.EndofTestX(testnum);}}
 	void Awake() {}
 	void OnGUI() {		
 		GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);	
@@ -103,25 +103,25 @@ public class p6SceneCode : MonoBehaviour {
 
 		guiStyle.fontSize=32;
 		GUI.Label(new Rect (pubvar.deltaW+730, 160,250,32),  pubvar.StrTable[1]+myTimer.timeStr(pubvar.timeRemaining), guiStyle);
-		xxx.showRightWrong(600,500,testnum,guiStyle);
+		myPubvar.showRightWrong(600,500,testnum,guiStyle);
 		// guiStyle2 now refers to the skin's own button style, so the font size change applies to
 		// the skin. Picks above use a blank style only on the first frame.
 		guiStyle2 = GUI.skin.button; guiStyle2.fontSize = 32;
-		xy2=xxx.CngBtnTxt(testnum); 
+		xy2=myPubvar.CngBtnTxt(testnum); 
 		if(GUI.Button(new Rect((pubvar.deltaW+ 208),625,200,50), xy2, guiStyle2))  
 			{rePaintBtn();
 			if (!pubvar.xEnd && !pubvar.MyYNdiag) {
 			pubvar.MyYNdiag=true;
 			}
-			xxx.JmpNxtTstScn(testnum,guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum,guiStyle2);
 			}
 				if (!pubvar.xEnd && pubvar.MyYNdiag) 
-				{pubvar.myMsg=pubvar.StrTable[155];xxx.myDrawYNWin();}
+				{pubvar.myMsg=pubvar.StrTable[155];myPubvar.myDrawYNWin();}
 					// After the dialog answers yes, the audio source is removed and the screen
 					// jumps on every frame that MyYesBtn stays true.
 					if (pubvar.MyYesBtn) {
 					Destroy (yaudio);//函數不能在恢復物件的狀態,只能先把它刪除. 
-					xxx.JmpNxtTstScn(testnum,guiStyle2);				
+					myPubvar.JmpNxtTstScn(testnum,guiStyle2);				
 					}
 		pubvar.LowTitle2(guiStyle); 
 	}	
@@ -147,7 +147,7 @@ public class p6SceneCode : MonoBehaviour {
 		pubvar.mypick.myopt3[tt]=pubvar.xoopt3; 
 		pubvar.mypick.myopt4num[tt]=pubvar.myoptions[4]; 
 		pubvar.mypick.myopt4[tt]=pubvar.xoopt4; 
-			xxx.myCloseWin();	           			
+			myPubvar.myCloseWin();	           			
 		// PlaySingleSound sets and plays the prompt clip before its first yield. Play4Sound
 		// therefore starts by waiting the prompt's length. Swapping these two lines would change
 		// that wait.
@@ -168,8 +168,8 @@ public class p6SceneCode : MonoBehaviour {
 			} 
 		// The button number 1 to 4 is stored, not the option text.
 		pubvar.mypick.youranswer[humanTest]=x1.ToString(); 
-		if(xxx.GenItems(true,testnum)) p6test();
-		else {pubvar.xEnd=true; xxx.EndofTestX(tt);}
+		if(myPubvar.GenItems(true,testnum)) p6test();
+		else {pubvar.xEnd=true; myPubvar.EndofTestX(tt);}
 	}//-----------modifyoxs--
 //------------Play4Sound------
 	IEnumerator Play4Sound() {

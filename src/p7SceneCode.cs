@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class p7SceneCode : MonoBehaviour {
 	private AudioSource yaudio;
-	private pubvar xxx = new pubvar ();
+	private pubvar myPubvar = new pubvar ();
 	private HHFtimer myTimer = new HHFtimer();
 	private int testnum = 7;
 	public Texture2D specIcon,p2Texture,btn2Texture;
@@ -23,7 +23,7 @@ public class p7SceneCode : MonoBehaviour {
 	yaudio  = GetComponent<AudioSource>();	
 	yaudio=(AudioSource)gameObject.AddComponent  ( "AudioSource" );
 	pubvar.myScreenW=Screen.width;
-	xxx.AdjScale();
+	myPubvar.AdjScale();
 		if (pubvar.xmode == 2) {
 		pubvar.PreventRemoteControl ();
 		}
@@ -32,7 +32,7 @@ public class p7SceneCode : MonoBehaviour {
 	pubvar.oxs[1,testnum]=0;
 	pubvar.oxs[2,testnum]=0;
 	pubvar.xEnd=false;
-		if(xxx.GenItems(false, testnum)) p7test(); 
+		if(myPubvar.GenItems(false, testnum)) p7test(); 
 	pubvar.timeRemaining=pubvar.timeLimit[testnum];
 	pubvar.MyMsgBox=true;
 	guiStyle4.normal.background=pubvar.aa1; 
@@ -45,7 +45,7 @@ public class p7SceneCode : MonoBehaviour {
 	Application.CancelQuit();
 	}
 	
-	void Update () { if (!pubvar.xEnd && myTimer.TestXOver() ) { pubvar.xEnd=true;xxx.EndofTestX(testnum);}}
+	void Update () { if (!pubvar.xEnd && myTimer.TestXOver() ) { pubvar.xEnd=true;myPubvar.EndofTestX(testnum);}}
 	void Awake() {}
 	void OnGUI() {		
 		GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);	
@@ -107,19 +107,19 @@ public class p7SceneCode : MonoBehaviour {
 			stringOfKeyin=string.Empty;
 			}
 		}
-		xxx.showRightWrong(600,550,testnum,guiStyle);
-		xy2=xxx.CngBtnTxt(testnum);
+		myPubvar.showRightWrong(600,550,testnum,guiStyle);
+		xy2=myPubvar.CngBtnTxt(testnum);
 		if(GUI.Button(new Rect((pubvar.deltaW+ 106),625,200,50), xy2, guiStyle2))  {
 			if (!pubvar.xEnd && !pubvar.MyYNdiag) {
 			pubvar.MyYNdiag=true;
 			}
-			xxx.JmpNxtTstScn(testnum,guiStyle2);
+			myPubvar.JmpNxtTstScn(testnum,guiStyle2);
 			}
 				if (!pubvar.xEnd && pubvar.MyYNdiag) 
-				{pubvar.myMsg=pubvar.StrTable[155];xxx.myDrawYNWin();}
+				{pubvar.myMsg=pubvar.StrTable[155];myPubvar.myDrawYNWin();}
 					if (pubvar.MyYesBtn) {
 					Destroy (yaudio);//函數不能在恢復物件的狀態,只能先把它刪除. 
-					xxx.JmpNxtTstScn(testnum,guiStyle2);				
+					myPubvar.JmpNxtTstScn(testnum,guiStyle2);				
 					}
 		pubvar.LowTitle2(guiStyle); 
 	}	
@@ -134,7 +134,7 @@ public class p7SceneCode : MonoBehaviour {
 		pubvar.mypick.pwid[tt]=pubvar.myoptions[0]; 
 		pubvar.mypick.myopt1num[tt]=pubvar.myoptions[1]; 
 		pubvar.mypick.myopt1[tt]=pubvar.xoopt1; 
-			xxx.myCloseWin();	           			
+			myPubvar.myCloseWin();	           			
 		StartCoroutine (PlaySingleSound (0));  
 	}
 	void modifyoxs(int tt, int x1, string y1) {
@@ -149,8 +149,8 @@ public class p7SceneCode : MonoBehaviour {
 			} 
 		// The typed text is stored as it was entered.
 		pubvar.mypick.youranswer[humanTest]=y1; 
-		if(xxx.GenItems(false,tt)) p7test();
-		else {pubvar.xEnd=true; xxx.EndofTestX(tt);}
+		if(myPubvar.GenItems(false,tt)) p7test();
+		else {pubvar.xEnd=true; myPubvar.EndofTestX(tt);}
 	}//-----------modifyoxs--
 //------------PlaySingleSound------
 	IEnumerator PlaySingleSound(int whx) {

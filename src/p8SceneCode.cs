@@ -10,7 +10,7 @@ public class p8SceneCode : MonoBehaviour
 {    
 	private int testnum = 8;
     private int xitembase = 140;
-    private pubvar xxx = new pubvar();
+    private pubvar myPubvar = new pubvar();
     private HHFtimer myTimer = new HHFtimer();
     private int timesofvoice;
     private AudioSource yaudio;
@@ -35,7 +35,7 @@ public class p8SceneCode : MonoBehaviour
         yaudio = GetComponent<AudioSource>();
         yaudio = gameObject.AddComponent<AudioSource>();
         pubvar.myScreenW = Screen.width;
-        xxx.AdjScale();
+        myPubvar.AdjScale();
         if (pubvar.xmode == 2) 
 		    pubvar.PreventRemoteControl();
         pubvar.xitem = 0;
@@ -47,7 +47,7 @@ public class p8SceneCode : MonoBehaviour
         
         pubvar.xEnd = false;
         // When no item is generated, p8test is skipped, so no question is set.
-        if ( xxx.GenItems(false, testnum))
+        if ( myPubvar.GenItems(false, testnum))
              p8test();
         pubvar.timeRemaining = pubvar.timeLimit[testnum]; 
         pubvar.MyMsgBox = true;
@@ -68,7 +68,7 @@ public class p8SceneCode : MonoBehaviour
             if (myTimer.TestXOver()) {
                 // xEnd is set before EndofTestX, so the end routine runs only once.
                 pubvar.xEnd = true;
-                xxx.EndofTestX(testnum);
+                myPubvar.EndofTestX(testnum);
             }
         }
             
@@ -119,7 +119,7 @@ public class p8SceneCode : MonoBehaviour
         guiStyle.wordWrap = false;
         guiStyle.alignment = TextAnchor.MiddleLeft;
         if(GUI.Button(new Rect(pubvar.deltaW+pubvar.baseW-105,160,60,40), btn2Texture, testGUIskin.customStyles[1])) {
-            xxx.ResetAllmyWin(0);
+            myPubvar.ResetAllmyWin(0);
         }
         guiStyle.fontSize = 32;
 		guiStyle.normal.textColor = pubvar.mycolor6; 
@@ -157,23 +157,23 @@ public class p8SceneCode : MonoBehaviour
                 stringOfKeyin = string.Empty; 
             }
         } 
-        xxx.showRightWrong(600,550,testnum,guiStyle);
-        xy2 = xxx.CngBtnTxt(testnum);
+        myPubvar.showRightWrong(600,550,testnum,guiStyle);
+        xy2 = myPubvar.CngBtnTxt(testnum);
         if (GUI.Button (new Rect(pubvar.deltaW+106,625,200,50), xy2, guiStyle2)){
             // During the test, the first press only raises the confirmation window.
             if (!pubvar.xEnd && !pubvar.MyYNdiag) {
                 pubvar.MyYNdiag = true;
             }
-            xxx.JmpNxtTstScn(testnum, guiStyle2);
+            myPubvar.JmpNxtTstScn(testnum, guiStyle2);
         }
         if (!pubvar.xEnd && pubvar.MyYNdiag) {
             pubvar.myMsg = pubvar.StrTable[155];
-            xxx.myDrawYNWin();
+            myPubvar.myDrawYNWin();
         }
         // Removing the audio source first keeps it from playing on after leaving the scene.
         if (pubvar.MyYesBtn) {
             Destroy(yaudio);
-            xxx.JmpNxtTstScn(testnum, guiStyle2);
+            myPubvar.JmpNxtTstScn(testnum, guiStyle2);
         }
         pubvar.LowTitle2(guiStyle);
 	}
@@ -190,7 +190,7 @@ public class p8SceneCode : MonoBehaviour
         pubvar.mypick.pwid[xxn] = pubvar.myoptions[0];
         pubvar.mypick.myopt1num[xxn] = pubvar.myoptions[1];
         pubvar.mypick.myopt1[xxn] = pubvar.xoopt1;
-        xxx.myCloseWin();
+        myPubvar.myCloseWin();
     } 
     
     private void modifyoxs(int tt, int x1, string y1)
@@ -211,11 +211,11 @@ public class p8SceneCode : MonoBehaviour
 		} 
         pubvar.mypick.youranswer[xxn] = y1;           
         // After each scored answer, load the next item, or end the test once no items remain.
-        if ( xxx.GenItems(false, testnum))
+        if ( myPubvar.GenItems(false, testnum))
                 p8test();
             else {
                 pubvar.xEnd = true;
-                xxx.EndofTestX(tt);
+                myPubvar.EndofTestX(tt);
            
             }
 	}  
