@@ -94,7 +94,7 @@ public class anaP1Code : MonoBehaviour
 
     void OnGUI()
     {
-        int xxitem = pubvar.xitem + xitembase;
+        int slot = pubvar.xitem + xitembase;
         GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);
         GUI.skin = testGUIskin;
 
@@ -175,7 +175,7 @@ public class anaP1Code : MonoBehaviour
         GUI.Label(new Rect(pubvar.deltaW + 35, 435, 20, 40), "4.", guiStyle);
         GUI.Label(new Rect(pubvar.deltaW + 65, 435, pubvar.baseW - 170, 40), pubvar.xoopt4, guiStyle3);
 
-        pubvar.rightAndwrong(40, 485, testnum, xxitem, guiStyle);
+        pubvar.rightAndwrong(40, 485, testnum, slot, guiStyle);
         myPubvar.myDrawWin();
 
         guiStyle2 = GUI.skin.button;
@@ -198,7 +198,7 @@ public class anaP1Code : MonoBehaviour
         xy1 = pubvar.xitem < (pubvar.mypicknum[testnum] - 1) ? pubvar.StrTable[54] : pubvar.StrTable[55];
         // Next is offered once the following item has an answer recorded, or on the last item,
         // where the increment is skipped.
-        if ((pubvar.mypick.youranswer[xxitem + 1] != null) || (pubvar.xitem == (pubvar.mypicknum[testnum] - 1)))
+        if ((pubvar.mypick.youranswer[slot + 1] != null) || (pubvar.xitem == (pubvar.mypicknum[testnum] - 1)))
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2))
             {
@@ -222,15 +222,15 @@ public class anaP1Code : MonoBehaviour
     private void p1test ()
     {
 
-        int xxitem = pubvar.xitem + xitembase;
+        int slot = pubvar.xitem + xitembase;
 
         // Fills the pubvar fields OnGUI draws for the current item; every change of xitem needs
         // this call.
-        pubvar.xtarget = pubvar.mydic.chnword[pubvar.mypick.pwid[xxitem]];
-        pubvar.xoopt1 = pubvar.mydic.engword[pubvar.mypick.myopt1num[xxitem]];
-        pubvar.xoopt2 = pubvar.mydic.engword[pubvar.mypick.myopt2num[xxitem]];
-        pubvar.xoopt3 = pubvar.mydic.engword[pubvar.mypick.myopt3num[xxitem]];
-        pubvar.xoopt4 = pubvar.mydic.engword[pubvar.mypick.myopt4num[xxitem]];
+        pubvar.xtarget = pubvar.mydic.chnword[pubvar.mypick.pwid[slot]];
+        pubvar.xoopt1 = pubvar.mydic.engword[pubvar.mypick.myopt1num[slot]];
+        pubvar.xoopt2 = pubvar.mydic.engword[pubvar.mypick.myopt2num[slot]];
+        pubvar.xoopt3 = pubvar.mydic.engword[pubvar.mypick.myopt3num[slot]];
+        pubvar.xoopt4 = pubvar.mydic.engword[pubvar.mypick.myopt4num[slot]];
     }
 
 }

@@ -76,7 +76,7 @@ public class anaP2Code : MonoBehaviour
 	void OnGUI()
 	{		
 		// Slot in the shared mypick arrays, for example item 3 maps to slot 23.
-		int xitem2 = pubvar.xitem + xitembase;
+		int slot = pubvar.xitem + xitembase;
 		// All later rectangles are in base design units and are scaled around the pivot, so this
 		// must come before any drawing.
 		GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint );
@@ -126,7 +126,7 @@ public class anaP2Code : MonoBehaviour
 		// The F10 key replays the pronunciation just as the button does.
 		if ( GUI.Button(new Rect(pubvar.deltaW + 534, 625, 200, 50), btnTexture, guiStyle2 ) ||
 			 (e.type == EventType.KeyDown && e.keyCode == KeyCode.F10)) {
-			soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[xitem2]];
+			soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[slot]];
 			StartCoroutine(PlaySingleSound(soundFile));
 		}
 
@@ -149,7 +149,7 @@ public class anaP2Code : MonoBehaviour
 		GUI.Label(new Rect(pubvar.deltaW + 35, 435, 20, 40), "4.", guiStyle);
 		GUI.Label(new Rect(pubvar.deltaW + 65, 435, pubvar.baseW - 170, 40), pubvar.xoopt4, guiStyle3);
 
-		pubvar.rightAndwrong(40, 490, testnum, xitem2, guiStyle);
+		pubvar.rightAndwrong(40, 490, testnum, slot, guiStyle);
 
 		myPubvar.myDrawWin();
 		guiStyle2  = GUI.skin.button;
@@ -163,7 +163,7 @@ public class anaP2Code : MonoBehaviour
 		xy1 = pubvar.xitem < pubvar.mypicknum[testnum] - 1 ? pubvar.StrTable[54] : pubvar.StrTable[55];
 		// The next button is drawn only when the following slot holds an answer, or when this is
 		// the last item.
-		if(pubvar.mypick.youranswer[xitem2+1] != null || pubvar.xitem == pubvar.mypicknum[testnum] - 1  ) {
+		if(pubvar.mypick.youranswer[slot+1] != null || pubvar.xitem == pubvar.mypicknum[testnum] - 1  ) {
 			if( GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2) == true ){
 				myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
 				// Keeps xitem at or below mypicknum[testnum] - 1.
@@ -185,14 +185,14 @@ public class anaP2Code : MonoBehaviour
 	/// must run after every change to xitem.
 	/// </summary>
 	void p2test (){
-		int xitem2 = pubvar.xitem + xitembase;
-		pubvar.xtarget = pubvar.mydic.engword[pubvar.mypick.pwid[xitem2]];
-		pubvar.xoopt1 = pubvar.mypick.myopt1[xitem2];
-		pubvar.xoopt2 = pubvar.mypick.myopt2[xitem2];
-		pubvar.xoopt3 = pubvar.mypick.myopt3[xitem2];
-		pubvar.xoopt4 = pubvar.mypick.myopt4[xitem2];
+		int slot = pubvar.xitem + xitembase;
+		pubvar.xtarget = pubvar.mydic.engword[pubvar.mypick.pwid[slot]];
+		pubvar.xoopt1 = pubvar.mypick.myopt1[slot];
+		pubvar.xoopt2 = pubvar.mypick.myopt2[slot];
+		pubvar.xoopt3 = pubvar.mypick.myopt3[slot];
+		pubvar.xoopt4 = pubvar.mypick.myopt4[slot];
 
-		soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[xitem2]];
+		soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[slot]];
 		StartCoroutine(PlaySingleSound(soundFile));
   	}
 	IEnumerator PlaySingleSound(string ysoundFile){

@@ -75,7 +75,7 @@ public class anaP4Code : MonoBehaviour
 	void OnGUI(){
 		// The slot is fixed for this whole pass. A Back or Next click changes xitem, but the new
 		// item is only read on the next OnGUI call.
-		int i = pubvar.xitem + xitembase; 
+		int slot = pubvar.xitem + xitembase; 
 		// Scaling comes first, so every rect below is in base layout units shifted by deltaW.
 		GUIUtility.ScaleAroundPivot (pubvar.scale, pubvar.pivotPoint);
 		GUI.skin = testGUIskin;
@@ -120,7 +120,7 @@ public class anaP4Code : MonoBehaviour
 		Event e = Event.current; 
 		// F10 replays the prompt audio, the same as this button.
 		if (GUI.Button(new Rect(pubvar.deltaW+534, 625, 200, 50),btnTexture, guiStyle2)||(e.type == EventType.KeyDown && e.keyCode == KeyCode.F10)) {
-			soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[i]]; 
+			soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[slot]]; 
 			StartCoroutine(PlaySingleSound(soundFile)) ;				
 		}
 		
@@ -150,7 +150,7 @@ public class anaP4Code : MonoBehaviour
 		GUI.Label(new Rect(pubvar.deltaW+65,435,pubvar.baseW-170,40), pubvar.xoopt4,guiStyle3);
 		
 		// show right & wrong
-		pubvar.rightAndwrong(40,490,testnum,i,guiStyle);   
+		pubvar.rightAndwrong(40,490,testnum,slot,guiStyle);   
 		
 		myPubvar.myDrawWin();
 		
@@ -174,7 +174,7 @@ public class anaP4Code : MonoBehaviour
 		xy1 = pubvar.xitem < pubvar.mypicknum[testnum] - 1 ? pubvar.StrTable[54] : pubvar.StrTable[55]; ; 
 		// Next appears only if the following slot holds an answer or this is the last item. There
 		// the caption becomes StrTable[55] and a click does not advance.
-		if (pubvar.mypick.youranswer[i +1] !=null ||pubvar.xitem  == pubvar.mypicknum[testnum]-1){  
+		if (pubvar.mypick.youranswer[slot +1] !=null ||pubvar.xitem  == pubvar.mypicknum[testnum]-1){  
 			if (GUI.Button(new Rect(pubvar.deltaW+290, 625, 200, 50), xy1, guiStyle2)){   
 				myPubvar.moveNxtPre(1,toggleErrOnly,xitembase,testnum); 
 				if(pubvar.xitem<pubvar.mypicknum[testnum] - 1){ 
@@ -199,13 +199,13 @@ public class anaP4Code : MonoBehaviour
 	/// </summary>
 	void p4test(){
 
-		int i = pubvar.xitem + xitembase; 
-		pubvar.xtarget = pubvar.mydialog.engword1[pubvar.mypick.pwid[i]]; 
-		pubvar.xoopt1 = pubvar.mypick.myopt1[i];
-		pubvar.xoopt2 = pubvar.mypick.myopt2[i]; 
-		pubvar.xoopt3 = pubvar.mypick.myopt3[i]; 
-		pubvar.xoopt4 = pubvar.mypick.myopt4[i];
-		soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[i]]; 
+		int slot = pubvar.xitem + xitembase; 
+		pubvar.xtarget = pubvar.mydialog.engword1[pubvar.mypick.pwid[slot]]; 
+		pubvar.xoopt1 = pubvar.mypick.myopt1[slot];
+		pubvar.xoopt2 = pubvar.mypick.myopt2[slot]; 
+		pubvar.xoopt3 = pubvar.mypick.myopt3[slot]; 
+		pubvar.xoopt4 = pubvar.mypick.myopt4[slot];
+		soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[slot]]; 
 		StartCoroutine(PlaySingleSound(soundFile)) ;				
 		
 	}

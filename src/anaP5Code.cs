@@ -80,7 +80,7 @@ public class anaP5Code : MonoBehaviour
 	{
 		// pubvar.xitem is the item number, while this local is the array index. Item 3 is index
 		// 83.
-		int xitem = (pubvar.xitem+xitembase);
+		int slot = (pubvar.xitem+xitembase);
 		
 		UnityEngine.GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint); 
 		GUI.skin = testGUIskin;
@@ -111,7 +111,7 @@ public class anaP5Code : MonoBehaviour
 		// F10 replays the prompt audio just like the button.
 		if (GUI.Button (new Rect (pubvar.deltaW + 534, 625, 200, 50), btnTexture,guiStyle2) || (e.type == EventType.KeyDown && e.keyCode == KeyCode.F10)) //if the button is pressed
 		{
-			soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[xitem]];
+			soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[slot]];
 			StartCoroutine(PlaySingleSound(soundFile));
 		}
 		guiStyle.fontSize = 36;
@@ -150,7 +150,7 @@ public class anaP5Code : MonoBehaviour
 			StartCoroutine(PlaySingleSound(soundFile));
 		}
 
-		pubvar.rightAndwrong(40, 490, testnum, xitem, guiStyle);
+		pubvar.rightAndwrong(40, 490, testnum, slot, guiStyle);
 		myPubvar.myDrawWin();
 		guiStyle2 = UnityEngine.GUI.skin.button;
 		guiStyle2.fontSize = 32;
@@ -171,7 +171,7 @@ public class anaP5Code : MonoBehaviour
 		xy1 = (pubvar.xitem < pubvar.mypicknum[testnum]-1)? pubvar.StrTable[54] : pubvar.StrTable[55];					
 		// Next is offered only when the following item has an answer or this is the last item. On
 		// the last item the label switches from StrTable[54] to StrTable[55].
-		if (pubvar.mypick.youranswer[xitem+1] != null || pubvar.xitem == pubvar.mypicknum[testnum]-1) {
+		if (pubvar.mypick.youranswer[slot+1] != null || pubvar.xitem == pubvar.mypicknum[testnum]-1) {
 			if  (GUI.Button (new Rect (pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2)) //if the button is pressed
 			{
 				myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
@@ -194,12 +194,12 @@ public class anaP5Code : MonoBehaviour
 	/// </summary>
 	private void p5test()
 	{
-		int xitem = (pubvar.xitem+xitembase);
-		pubvar.xtarget = pubvar.mydialog.engword1[pubvar.mypick.pwid[xitem]];
-		pubvar.xoopt1 = pubvar.mypick.myopt1 [xitem];
-		pubvar.xoopt2 = pubvar.mypick.myopt2 [xitem];
-		pubvar.xoopt3 = pubvar.mypick.myopt3 [xitem];
-		pubvar.xoopt4 = pubvar.mypick.myopt4 [xitem];
+		int slot = (pubvar.xitem+xitembase);
+		pubvar.xtarget = pubvar.mydialog.engword1[pubvar.mypick.pwid[slot]];
+		pubvar.xoopt1 = pubvar.mypick.myopt1 [slot];
+		pubvar.xoopt2 = pubvar.mypick.myopt2 [slot];
+		pubvar.xoopt3 = pubvar.mypick.myopt3 [slot];
+		pubvar.xoopt4 = pubvar.mypick.myopt4 [slot];
 	}
 
 	/// <summary>

@@ -93,7 +93,7 @@ public class anaP6Code : MonoBehaviour
     void OnGUI()
     {
         // Recomputed every frame so it follows xitem after Previous or Next.
-        int xitem2 = pubvar.xitem + xitembase;
+        int slot = pubvar.xitem + xitembase;
         // All rects below are in base layout units, so the scaling has to be applied before
         // anything is drawn.
         GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);
@@ -132,7 +132,7 @@ public class anaP6Code : MonoBehaviour
         if (GUI.Button(new Rect(pubvar.deltaW + 534, 625, 200, 50), btnTexture, guiStyle2) || (e.type == EventType.KeyDown && e.keyCode == KeyCode.F10))
         {
             // pwid maps this slot to its dialog entry, and that entry names the voice file.
-            soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[xitem2]];
+            soundFile = pubvar.mydialog.fn1[pubvar.mypick.pwid[slot]];
             StartCoroutine(PlaySingleSound(soundFile));
         }
         guiStyle.fontSize = 36;
@@ -169,7 +169,7 @@ public class anaP6Code : MonoBehaviour
             StartCoroutine(PlaySingleSound(soundFile));
         }
 
-        pubvar.rightAndwrong(40, 490, testnum, xitem2, guiStyle);
+        pubvar.rightAndwrong(40, 490, testnum, slot, guiStyle);
 
         myPubvar.myDrawWin();
 
@@ -189,7 +189,7 @@ public class anaP6Code : MonoBehaviour
         xy1 = pubvar.xitem < (pubvar.mypicknum[testnum] - 1) ? pubvar.StrTable[54] : pubvar.StrTable[55];         // Next : End
         // Next appears only when the following slot already has an answer, or on the last item,
         // where it shows End.
-        if ((pubvar.mypick.youranswer[xitem2 + 1] != null) || (pubvar.xitem == (pubvar.mypicknum[testnum] - 1)))          // End 
+        if ((pubvar.mypick.youranswer[slot + 1] != null) || (pubvar.xitem == (pubvar.mypicknum[testnum] - 1)))          // End 
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2))
             {
@@ -216,12 +216,12 @@ public class anaP6Code : MonoBehaviour
     /// </summary>
     void p6test()
     {
-        int xitem2 = pubvar.xitem + xitembase;
-        pubvar.xtarget = pubvar.mydialog.engword1[pubvar.mypick.pwid[xitem2]];
-        pubvar.xoopt1 = pubvar.mypick.myopt1[xitem2];
-        pubvar.xoopt2 = pubvar.mypick.myopt2[xitem2];
-        pubvar.xoopt3 = pubvar.mypick.myopt3[xitem2];
-        pubvar.xoopt4 = pubvar.mypick.myopt4[xitem2];
+        int slot = pubvar.xitem + xitembase;
+        pubvar.xtarget = pubvar.mydialog.engword1[pubvar.mypick.pwid[slot]];
+        pubvar.xoopt1 = pubvar.mypick.myopt1[slot];
+        pubvar.xoopt2 = pubvar.mypick.myopt2[slot];
+        pubvar.xoopt3 = pubvar.mypick.myopt3[slot];
+        pubvar.xoopt4 = pubvar.mypick.myopt4[slot];
     }
 
     /// <summary>

@@ -82,7 +82,7 @@ public class anaP7Code : MonoBehaviour
     }
     void OnGUI()
     {
-        int xitem5 = pubvar.xitem + xitembase;
+        int slot = pubvar.xitem + xitembase;
         GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);
         GUI.skin = testGUIskin;
         GUI.DrawTexture(new Rect(0 + pubvar.deltaW, 0, pubvar.baseW, pubvar.baseH), p2Texture);
@@ -114,7 +114,7 @@ public class anaP7Code : MonoBehaviour
         if (GUI.Button(new Rect(pubvar.deltaW + 534, 625, 200, 50), btnTexture, guiStyle2) || (e.type == EventType.KeyDown && e.keyCode == KeyCode.F10))
         {
             // The voice file comes from mydic, through the pwid entry of this slot.
-            soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[xitem5]];
+            soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[slot]];
             StartCoroutine(PlaySingleSound(soundFile));
         }
 
@@ -126,7 +126,7 @@ public class anaP7Code : MonoBehaviour
         guiStyle.alignment = TextAnchor.MiddleCenter;
         guiStyle.normal.textColor = pubvar.mycolor6;         // black                 
  
-        pubvar.rightAndwrong(40, 300, testnum, xitem5, guiStyle);
+        pubvar.rightAndwrong(40, 300, testnum, slot, guiStyle);
 
         // ------------  button -----------
         guiStyle2 = GUI.skin.button; 
@@ -143,7 +143,7 @@ public class anaP7Code : MonoBehaviour
         }
         xy1 = pubvar.xitem < (pubvar.mypicknum[testnum] - 1) ? pubvar.StrTable[54] : pubvar.StrTable[55];         // Next : End
         // Next is shown only if the following slot holds an answer, or as End on the last item.
-        if ((pubvar.mypick.youranswer[xitem5 + 1] != null) || (pubvar.xitem == (pubvar.mypicknum[testnum] - 1)))          // End 
+        if ((pubvar.mypick.youranswer[slot + 1] != null) || (pubvar.xitem == (pubvar.mypicknum[testnum] - 1)))          // End 
         {
             if (GUI.Button(new Rect(pubvar.deltaW + 290, 625, 200, 50), xy1, guiStyle2))
             {
@@ -168,9 +168,9 @@ public class anaP7Code : MonoBehaviour
     /// </summary>
     void p7test()
     {
-        int xitem5 = pubvar.xitem + xitembase;
-        pubvar.xtarget = pubvar.mydic.chnword[pubvar.mypick.pwid[xitem5]];    // 中文題目句子
-        pubvar.xoopt1 = pubvar.mydic.engword[pubvar.mypick.pwid[xitem5]];
+        int slot = pubvar.xitem + xitembase;
+        pubvar.xtarget = pubvar.mydic.chnword[pubvar.mypick.pwid[slot]];    // 中文題目句子
+        pubvar.xoopt1 = pubvar.mydic.engword[pubvar.mypick.pwid[slot]];
     }
 
     /// <summary>

@@ -84,7 +84,7 @@ public class anaP8Code : MonoBehaviour  {
 	
 	void OnGUI(){
 		// Array slot of the current item; item 3 reads slot 143.
-		int xitem = pubvar.xitem+xitembase;
+		int slot = pubvar.xitem+xitembase;
 		
 		// Every Rect below is in base coordinates and is scaled by this pivot scale.
 		GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);
@@ -117,7 +117,7 @@ public class anaP8Code : MonoBehaviour  {
 		// The F10 key plays the same sound as the button.
 		if (GUI.Button(new Rect(pubvar.deltaW+534, 625, 200, 50), btnTexture, guiStyle2) || myEvent.type == EventType.KeyDown && myEvent.keyCode == KeyCode.F10) {
 			
-			soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[xitem]];
+			soundFile = pubvar.mydic.fn[pubvar.mypick.pwid[slot]];
 			StartCoroutine(PlaySingleSound(soundFile));
 		}
 		
@@ -127,7 +127,7 @@ public class anaP8Code : MonoBehaviour  {
 		GUI.Label(new Rect(pubvar.deltaW+40, 153, pubvar.baseW-65, 300), pubvar.xtarget, guiStyle);
 		guiStyle.alignment = TextAnchor.MiddleCenter;
 		guiStyle.normal.textColor = pubvar.mycolor6;
-		pubvar.rightAndwrong(40, 300, testnum, xitem, guiStyle);
+		pubvar.rightAndwrong(40, 300, testnum, slot, guiStyle);
 		
 		guiStyle2 = GUI.skin.button;
 		guiStyle2.alignment = TextAnchor.MiddleCenter;
@@ -144,7 +144,7 @@ public class anaP8Code : MonoBehaviour  {
 		xy1 = pubvar.xitem < pubvar.mypicknum[testnum]-1 ? pubvar.StrTable[54] : pubvar.StrTable[55];
 		// The next button appears once the next slot holds an answer, or on the last item. On the
 		// last item xitem is never raised past mypicknum-1.
-		if ((pubvar.mypick.youranswer[xitem+1] != null || pubvar.xitem == pubvar.mypicknum[testnum]-1) && GUI.Button(new Rect(pubvar.deltaW+290, 625, 200, 50), xy1, guiStyle2)) {
+		if ((pubvar.mypick.youranswer[slot+1] != null || pubvar.xitem == pubvar.mypicknum[testnum]-1) && GUI.Button(new Rect(pubvar.deltaW+290, 625, 200, 50), xy1, guiStyle2)) {
 			myPubvar.moveNxtPre(1, toggleErrOnly, xitembase, testnum);
 			if (pubvar.xitem < pubvar.mypicknum[testnum]-1) {
 				pubvar.xitem ++;
@@ -165,9 +165,9 @@ public class anaP8Code : MonoBehaviour  {
 	/// draws.
 	/// </summary>
 	private void p8test() {
-		int xitem = pubvar.xitem + xitembase;
-		pubvar.xtarget = pubvar.mydic.chnword[pubvar.mypick.pwid[xitem]];
-		pubvar.xoopt1 = pubvar.mydic.engword[pubvar.mypick.pwid[xitem]];
+		int slot = pubvar.xitem + xitembase;
+		pubvar.xtarget = pubvar.mydic.chnword[pubvar.mypick.pwid[slot]];
+		pubvar.xoopt1 = pubvar.mydic.engword[pubvar.mypick.pwid[slot]];
 	}
 	
 	private IEnumerator PlaySingleSound(string ysoundFile) {

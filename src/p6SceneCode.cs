@@ -136,17 +136,17 @@ public class p6SceneCode : MonoBehaviour {
 		pubvar.xoopt4=pubvar.mydialog.fn2[pubvar.myoptions[4]];
 		// The slot is xitem plus 100, so item 3 goes to slot 103. The typing test starts at 120,
 		// so the two never overlap while xitem stays below 20.
-		int tt=pubvar.xitem+xitembase; 
-		pubvar.mypick.tx[tt]=pubvar.myoptions[5]; 
-		pubvar.mypick.pwid[tt]=pubvar.myoptions[0]; 
-		pubvar.mypick.myopt1num[tt]=pubvar.myoptions[1]; 
-		pubvar.mypick.myopt1[tt]=pubvar.xoopt1; 
-		pubvar.mypick.myopt2num[tt]=pubvar.myoptions[2]; 
-		pubvar.mypick.myopt2[tt]=pubvar.xoopt2; 
-		pubvar.mypick.myopt3num[tt]=pubvar.myoptions[3]; 
-		pubvar.mypick.myopt3[tt]=pubvar.xoopt3; 
-		pubvar.mypick.myopt4num[tt]=pubvar.myoptions[4]; 
-		pubvar.mypick.myopt4[tt]=pubvar.xoopt4; 
+		int slot=pubvar.xitem+xitembase; 
+		pubvar.mypick.tx[slot]=pubvar.myoptions[5]; 
+		pubvar.mypick.pwid[slot]=pubvar.myoptions[0]; 
+		pubvar.mypick.myopt1num[slot]=pubvar.myoptions[1]; 
+		pubvar.mypick.myopt1[slot]=pubvar.xoopt1; 
+		pubvar.mypick.myopt2num[slot]=pubvar.myoptions[2]; 
+		pubvar.mypick.myopt2[slot]=pubvar.xoopt2; 
+		pubvar.mypick.myopt3num[slot]=pubvar.myoptions[3]; 
+		pubvar.mypick.myopt3[slot]=pubvar.xoopt3; 
+		pubvar.mypick.myopt4num[slot]=pubvar.myoptions[4]; 
+		pubvar.mypick.myopt4[slot]=pubvar.xoopt4; 
 			myPubvar.myCloseWin();	           			
 		// PlaySingleSound sets and plays the prompt clip before its first yield. Play4Sound
 		// therefore starts by waiting the prompt's length. Swapping these two lines would change
@@ -156,18 +156,18 @@ public class p6SceneCode : MonoBehaviour {
 	}
 	
 	void modifyoxs(int tt, int x1, string y1) {
-		int humanTest = pubvar.xitem+xitembase;
+		int slot = pubvar.xitem+xitembase;
 		// Stop the answer sequence so it does not run on into the next item. Then clear any
 		// highlight it left midway.
 		StopAllCoroutines();rePaintBtn();
 			if (pubvar.myoptions[0]==pubvar.myoptions[x1]) {
-			pubvar.oxs[0,tt]++;pubvar.mypick.rightwrong[humanTest]=true;
+			pubvar.oxs[0,tt]++;pubvar.mypick.rightwrong[slot]=true;
 			}
 			else {
-			pubvar.oxs[1,tt]++; pubvar.mypick.rightwrong[humanTest]=false;
+			pubvar.oxs[1,tt]++; pubvar.mypick.rightwrong[slot]=false;
 			} 
 		// The button number 1 to 4 is stored, not the option text.
-		pubvar.mypick.youranswer[humanTest]=x1.ToString(); 
+		pubvar.mypick.youranswer[slot]=x1.ToString(); 
 		if(myPubvar.GenItems(true,testnum)) p6test();
 		else {pubvar.xEnd=true; myPubvar.EndofTestX(tt);}
 	}//-----------modifyoxs--

@@ -128,27 +128,27 @@ public class p7SceneCode : MonoBehaviour {
 	{
 		pubvar.xtarget=pubvar.mydic.chnword[pubvar.myoptions[0]];
 		pubvar.xoopt1=pubvar.mydic.engword[pubvar.myoptions[0]]; 
-		int tt=pubvar.xitem+xitembase; 
+		int slot=pubvar.xitem+xitembase; 
 		// This test stores testnum in tx, where the listening test stores myoptions[5].
-		pubvar.mypick.tx[tt]=testnum; 
-		pubvar.mypick.pwid[tt]=pubvar.myoptions[0]; 
-		pubvar.mypick.myopt1num[tt]=pubvar.myoptions[1]; 
-		pubvar.mypick.myopt1[tt]=pubvar.xoopt1; 
+		pubvar.mypick.tx[slot]=testnum; 
+		pubvar.mypick.pwid[slot]=pubvar.myoptions[0]; 
+		pubvar.mypick.myopt1num[slot]=pubvar.myoptions[1]; 
+		pubvar.mypick.myopt1[slot]=pubvar.xoopt1; 
 			myPubvar.myCloseWin();	           			
 		StartCoroutine (PlaySingleSound (0));  
 	}
 	void modifyoxs(int tt, int x1, string y1) {
-		int humanTest = pubvar.xitem+xitembase; 
+		int slot = pubvar.xitem+xitembase; 
 		StopAllCoroutines();
 			// An exact string match, so case and spaces count: "Apple" does not match "apple".
 			if (pubvar.mydic.engword[pubvar.myoptions[0]]==y1) {
-			pubvar.oxs[0,tt]++;pubvar.mypick.rightwrong[humanTest]=true;
+			pubvar.oxs[0,tt]++;pubvar.mypick.rightwrong[slot]=true;
 			}
 			else {
-			pubvar.oxs[1,tt]++; pubvar.mypick.rightwrong[humanTest]=false;
+			pubvar.oxs[1,tt]++; pubvar.mypick.rightwrong[slot]=false;
 			} 
 		// The typed text is stored as it was entered.
-		pubvar.mypick.youranswer[humanTest]=y1; 
+		pubvar.mypick.youranswer[slot]=y1; 
 		if(myPubvar.GenItems(false,tt)) p7test();
 		else {pubvar.xEnd=true; myPubvar.EndofTestX(tt);}
 	}//-----------modifyoxs--

@@ -185,11 +185,11 @@ public class p8SceneCode : MonoBehaviour
         pubvar.xtarget = pubvar.mydic.chnword[pubvar.myoptions[0]];
         pubvar.xoopt1 = pubvar.mydic.engword[pubvar.myoptions[0]];
         // Same slot rule as in modifyoxs, so the question and its scored answer share a record.
-        int xxn = pubvar.xitem + xitembase;
-        pubvar.mypick.tx[xxn] = testnum;
-        pubvar.mypick.pwid[xxn] = pubvar.myoptions[0];
-        pubvar.mypick.myopt1num[xxn] = pubvar.myoptions[1];
-        pubvar.mypick.myopt1[xxn] = pubvar.xoopt1;
+        int slot = pubvar.xitem + xitembase;
+        pubvar.mypick.tx[slot] = testnum;
+        pubvar.mypick.pwid[slot] = pubvar.myoptions[0];
+        pubvar.mypick.myopt1num[slot] = pubvar.myoptions[1];
+        pubvar.mypick.myopt1[slot] = pubvar.xoopt1;
         myPubvar.myCloseWin();
     } 
     
@@ -197,19 +197,19 @@ public class p8SceneCode : MonoBehaviour
 	{ 
         // Answer records for this test start at slot 140, so item 3 writes to slot 143 of the
         // mypick arrays.
-        int xxn = pubvar.xitem + xitembase;
+        int slot = pubvar.xitem + xitembase;
         // Only coroutines are stopped here, which ends the clip-length wait in PlaySingleSound
         // before the next item loads.
         StopAllCoroutines(); // to stop sound if sound not finish yet   
         // An exact, case-sensitive match is needed, so "Apple" against "apple" counts as wrong.
         if (pubvar.mydic.engword[pubvar.myoptions[0]] == y1){
 			pubvar.oxs[0,tt]++;
-			pubvar.mypick.rightwrong[xxn] = true;
+			pubvar.mypick.rightwrong[slot] = true;
 		} else {
 			pubvar.oxs[1,tt]++;
-			pubvar.mypick.rightwrong[xxn] = false;
+			pubvar.mypick.rightwrong[slot] = false;
 		} 
-        pubvar.mypick.youranswer[xxn] = y1;           
+        pubvar.mypick.youranswer[slot] = y1;           
         // After each scored answer, load the next item, or end the test once no items remain.
         if ( myPubvar.GenItems(false, testnum))
                 p8test();
