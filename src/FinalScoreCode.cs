@@ -277,10 +277,10 @@ public class FinalScoreCode : MonoBehaviour {
 					showGraph = false;
 					
 				   	// Newlines in the title are replaced so the file name stays on one line.
-				   	string zyz = pubvar.myTitlePath.Replace("\n", " ");
+				   	string title = pubvar.myTitlePath.Replace("\n", " ");
 				   	// Expects myServerTime shaped like "14:05:09", which yields "140509" in the
 				   	// name.
-				   	string xpath = zyz+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG";
+				   	string xpath = title+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG";
 					Application.CaptureScreenshot (myPubvar.pathForDocumentsFile (xpath));
 					myMsg2 += pubvar.StrTable[68] + myPubvar.pathForDocumentsFile(string.Empty);
 				}
@@ -301,8 +301,8 @@ public class FinalScoreCode : MonoBehaviour {
 				
 					if (pubvar.xmode == 2) {
 						showGraph = false;
-						string zyz = pubvar.myTitlePath.Replace("\n", " ");
-                        string xpath = zyz + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0, 2) + pubvar.myServerTime.Substring(3, 2) + pubvar.myServerTime.Substring(6, 2) + ".PNG";
+						string title = pubvar.myTitlePath.Replace("\n", " ");
+                        string xpath = title + pubvar.myServerDate + pubvar.myUserName + pubvar.myServerTime.Substring(0, 2) + pubvar.myServerTime.Substring(3, 2) + pubvar.myServerTime.Substring(6, 2) + ".PNG";
 					   	Application.CaptureScreenshot (myPubvar.pathForDocumentsFile (xpath));					
 						myMsg2 += pubvar.StrTable[68] + myPubvar.pathForDocumentsFile(string.Empty);
 					}

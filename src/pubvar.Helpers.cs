@@ -957,7 +957,7 @@ public partial class pubvar : MonoBehaviour
         //if down move all the way next, if up move all the way previous, etc..
         //when toggleErrorItems  is 1 then incremental by 1 item if you are in the middle of consecutive correct items.
         //this has to be done in ANTICIPATION otherwise it will only work by clicking the '+' or '-button'
-        bool assd = false; //otherwise it will be move to the last item, so as to simulate to always jump to the next error item
+        bool found = false; //otherwise it will be move to the last item, so as to simulate to always jump to the next error item
         if (toggleErrOnly == true)
         {
             if (upORdown == -1)
@@ -969,12 +969,12 @@ public partial class pubvar : MonoBehaviour
                     if (mypick.rightwrong[i + xitembase] == false)
                     {
                         xitem = (i) + 1;
-                        assd = true;
+                        found = true;
                         break;
                     }
                 }
 
-                if (assd == false)
+                if (found == false)
                 {
                     xitem++;
                 }
@@ -987,11 +987,11 @@ public partial class pubvar : MonoBehaviour
                     if (mypick.rightwrong[i + xitembase] == false)
                     {
                         xitem = (i) - 1;
-                        assd = true;
+                        found = true;
                         break;
                     }
                 }
-                if (assd == false)
+                if (found == false)
                 {
                     xitem--;
                 }
