@@ -845,7 +845,7 @@ public partial class pubvar : MonoBehaviour
 
                     }
                 }
-                GUI.Label(new Rect(deltaW + x, y + xs + xs + NumOfQuestionsPerTest, baseW - (x + 40), guiStyle.fontSize), xtx, guiStyle);
+                GUI.Label(new Rect(deltaW + x, y + xs + xs + 20, baseW - (x + 40), guiStyle.fontSize), xtx, guiStyle);
                 guiStyle.fontSize = xs;
             }
             else //other tests (use image, show one str only) show as single xtx
@@ -1162,13 +1162,13 @@ public partial class pubvar : MonoBehaviour
     /// </summary>
     public void Init_IdMap()
     {
-        for (int i = 1; i < 704; i++)
+        for (int i = 1; i <= sntMaxFixedID; i++)
         {
             IdMap[0, i] = 0;
             IdMap[1, i] = 0;
         }
 
-        for (int i = 1; i < 250; i++)
+        for (int i = 1; i <= diaMaxFixedID; i++)
         {
             IdMap2[0, i] = 0;
             IdMap2[1, i] = 0;
