@@ -33,7 +33,7 @@ public class anaP3Code : MonoBehaviour
 
 	private void Start(){
 		yaudio = GetComponent<AudioSource>();
-		yaudio = gameObject.AddComponent<AudioSource>()as AudioSource; 
+		yaudio = gameObject.AddComponent<AudioSource>(); 
 		pubvar.myScreenW = Screen.width; 
 		myPubvar.AdjScale();      
 		pubvar.xitem = 1; 
@@ -76,7 +76,6 @@ public class anaP3Code : MonoBehaviour
 		int slot = pubvar.xitem + xitembase; 
 		// Scaling comes first, so every rect below is in base layout units shifted by deltaW.
 		GUIUtility.ScaleAroundPivot (pubvar.scale, pubvar.pivotPoint);
-		GUI.skin = testGUIskin;
 		GUI.skin = testGUIskin;
 		// screen header
 		GUI.DrawTexture(new Rect(pubvar.deltaW,0,pubvar.baseW,pubvar.baseH),p2Texture);
@@ -147,7 +146,7 @@ public class anaP3Code : MonoBehaviour
 		guiStyle2.fontSize = 32;
 		guiStyle2.alignment = TextAnchor.MiddleCenter;
 		
-		xy1 = pubvar.xitem > 1 ?pubvar.StrTable[52] : pubvar.StrTable[53];; 
+		xy1 = pubvar.xitem > 1 ?pubvar.StrTable[52] : pubvar.StrTable[53]; 
 		// On item 1 the check short-circuits, so the Back button is not drawn at all.
 		if (pubvar.xitem > 1 && GUI.Button(new Rect(pubvar.deltaW+45, 625, 200, 50), xy1, guiStyle2)){ 
 			// moveNxtPre gets the filter state first. The bound check below uses xitem as that
@@ -159,7 +158,7 @@ public class anaP3Code : MonoBehaviour
 			}  
 		} 
 		
-		xy1 = pubvar.xitem < pubvar.mypicknum[testnum] - 1 ? pubvar.StrTable[54] : pubvar.StrTable[55]; ; 
+		xy1 = pubvar.xitem < pubvar.mypicknum[testnum] - 1 ? pubvar.StrTable[54] : pubvar.StrTable[55]; 
 		// Next appears only if the following slot holds an answer or this is the last item. On the
 		// last item the caption becomes StrTable[55] and a click does not advance.
 		if (pubvar.mypick.youranswer[slot +1] !=null ||pubvar.xitem  == pubvar.mypicknum[testnum]-1){  

@@ -82,10 +82,9 @@ public class anaP5Code : MonoBehaviour
 		// 83.
 		int slot = (pubvar.xitem+xitembase);
 		
-		UnityEngine.GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint); 
+		GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint); 
 		GUI.skin = testGUIskin;
 
-		GUI.skin = testGUIskin; //set up gui skin
 		GUI.DrawTexture(new Rect(pubvar.deltaW, 0, pubvar.baseW, pubvar.baseH), p2Texture); //draw the background
 		GUI.DrawTexture(new Rect(pubvar.deltaW + 910,70,60,60), specIcon); //draw the icon
 		
@@ -103,7 +102,7 @@ public class anaP5Code : MonoBehaviour
 		}
 		pubvar.TheXitem(40,560, guiStyle);
 		toggleErrOnly = GUI.Toggle(new Rect(pubvar.deltaW + pubvar.baseW/2 +30, 530, 40, 40), toggleErrOnly, pubvar.StrTable[46],testGUIskin.customStyles[0]);
-		guiStyle2 = UnityEngine.GUI.skin.button;
+		guiStyle2 = GUI.skin.button;
 		guiStyle2.fontSize = 32;
 		guiStyle2.alignment = TextAnchor.MiddleCenter;
 
@@ -152,7 +151,7 @@ public class anaP5Code : MonoBehaviour
 
 		pubvar.rightAndwrong(40, 490, testnum, slot, guiStyle);
 		myPubvar.myDrawWin();
-		guiStyle2 = UnityEngine.GUI.skin.button;
+		guiStyle2 = GUI.skin.button;
 		guiStyle2.fontSize = 32;
 		guiStyle2.alignment = TextAnchor.MiddleCenter;
 

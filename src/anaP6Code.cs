@@ -98,7 +98,6 @@ public class anaP6Code : MonoBehaviour
         // anything is drawn.
         GUIUtility.ScaleAroundPivot(pubvar.scale, pubvar.pivotPoint);
         GUI.skin = testGUIskin;
-        GUI.skin = testGUIskin;
         GUI.DrawTexture(new Rect(0 + pubvar.deltaW, 0, pubvar.baseW, pubvar.baseH), p2Texture);
         GUI.DrawTexture(new Rect(910 + pubvar.deltaW, 70, 60, 60), specIcon);
 
