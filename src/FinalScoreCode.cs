@@ -182,7 +182,7 @@ public class FinalScoreCode : MonoBehaviour {
 		
 		guiStyle.richText = true;
 		guiStyle.alignment = TextAnchor.UpperLeft;
-		guiStyle.fontSize = ((pubvar.xmode != 2) ? 20 : ((pubvar.myGrade == 3) ? 20 : 20));
+		guiStyle.fontSize = 20;
 		guiStyle.wordWrap = true;
 		GUI.Label (new Rect(pubvar.deltaW+40, 160, pubvar.baseW-80, 475), finalstr, guiStyle);
 		

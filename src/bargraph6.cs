@@ -99,64 +99,56 @@ public class bargraph6 : MonoBehaviour  {
 		newSeries.pointColor = new Color(1, 0, 0, 1);
 		newSeries.seriesName = "P1";
 		points = new List<Vector2>();
-		float pt1 = pubvar.grphScores[1];
-		points.Add (new Vector2(1, pt1));
+		points.Add (new Vector2(1, pubvar.grphScores[1]));
 		newSeries.pointValues = points;
 		
 		newSeries = graph.addSeries();
 		newSeries.pointColor = new Color(0, 1, 0, 1);
 		newSeries.seriesName = "P2";
 		points = new List<Vector2>();
-		float pt2 = pubvar.grphScores[2];
-		points.Add (new Vector2(1, pt2));
+		points.Add (new Vector2(1, pubvar.grphScores[2]));
 		newSeries.pointValues = points;
 		
 		newSeries = graph.addSeries();
 		newSeries.pointColor = new Color(0, 0, 1, 1);
 		newSeries.seriesName = "P3";
 		points = new List<Vector2>();
-		float pt3 = pubvar.grphScores[3];
-		points.Add (new Vector2(1, pt3));
+		points.Add (new Vector2(1, pubvar.grphScores[3]));
 		newSeries.pointValues = points;
 		
 		newSeries = graph.addSeries();
 		newSeries.pointColor = new Color(1, 1, 0, 1);
 		newSeries.seriesName = "P4";
 		points = new List<Vector2>();
-		float pt4 = pubvar.grphScores[4];
-		points.Add (new Vector2(1, pt4));
+		points.Add (new Vector2(1, pubvar.grphScores[4]));
 		newSeries.pointValues = points;
 		
 		newSeries = graph.addSeries();
 		newSeries.pointColor = new Color(1, 0, 1, 1);
 		newSeries.seriesName = "P5";
 		points = new List<Vector2>();
-		float pt5 = pubvar.grphScores[5];
-		points.Add (new Vector2(1, pt5));
+		points.Add (new Vector2(1, pubvar.grphScores[5]));
 		newSeries.pointValues = points;
 		
 		newSeries = graph.addSeries();
 		newSeries.pointColor = new Color(0, 1, 1, 1);
 		newSeries.seriesName = "P6";
 		points = new List<Vector2>();
-		float pt6 = pubvar.grphScores[6];
-		points.Add (new Vector2(1, pt6));
+		points.Add (new Vector2(1, pubvar.grphScores[6]));
 		newSeries.pointValues = points;
 		
 		newSeries = graph.addSeries();
 		newSeries.pointColor = new Color(0, 0.3137255F, 1, 1);
 		newSeries.seriesName = "P7";
 		points = new List<Vector2>();
-		float pt7 = pubvar.grphScores[7];
-		points.Add (new Vector2(1, pt7));
+		points.Add (new Vector2(1, pubvar.grphScores[7]));
 		newSeries.pointValues = points;
 		
 		newSeries = graph.addSeries();
 		newSeries.pointColor = new Color(0, 0.7058824F, 1, 1);
 		newSeries.seriesName = "P8";
 		points = new List<Vector2>();
-		float pt8 = pubvar.grphScores[8];
-		points.Add (new Vector2(1, pt8));
+		points.Add (new Vector2(1, pubvar.grphScores[8]));
 		newSeries.pointValues = points;
 	}
 }
