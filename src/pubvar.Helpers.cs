@@ -607,11 +607,11 @@ public partial class pubvar : MonoBehaviour
     }
 #endregion
     //線上版login登出
-    public IEnumerator LoginOnline(string tmp)
+    public IEnumerator LoginOnline(string online)
     {
         WWWForm form = new WWWForm();
         form.AddField("email", stringOfEmail);
-        form.AddField("online", tmp);
+        form.AddField("online", online);
         form.AddField("chknum", checksum.ToString());
         form.AddField("usedDate", myServerDate);
         WWW www3 = new WWW(LogoutURL, form);
@@ -710,7 +710,7 @@ public partial class pubvar : MonoBehaviour
 
         GUI.Label(new Rect(deltaW + x, y, 250, 36), xtmp1 , guiStyle);
     }
-    public static void rightAndwrong(int x, int y, int testnum, int tmp, GUIStyle guiStyle)
+    public static void rightAndwrong(int x, int y, int testnum, int slot, GUIStyle guiStyle)
     {
         int xs = 36;
         //re-design from question2, 
@@ -725,7 +725,7 @@ public partial class pubvar : MonoBehaviour
         int i;
 
         // A null youranswer means the question was never answered, and nothing is drawn for it.
-        if (mypick.youranswer[tmp] != null)//show if the ("tmp"th) item was ever decided
+        if (mypick.youranswer[slot] != null)//show if the item in this slot was ever decided
         {
             guiStyle.fontSize = xs;
             guiStyle.wordWrap = true;
@@ -734,7 +734,7 @@ public partial class pubvar : MonoBehaviour
 
             //q2 :show if its correct;right or wrong?  
             xtx = StrTable[47];
-            if (mypick.rightwrong[tmp] == true)
+            if (mypick.rightwrong[slot] == true)
             {
                 xtx = xtx + "<color=blue>" + StrTable[48];
             }
@@ -756,16 +756,16 @@ public partial class pubvar : MonoBehaviour
                 guiStyle.normal.textColor = mycolor6;
                 // Uses the smaller of the two sizes from dynamicfontsize, so the longer of the
                 // answer and the correct text decides the font size.
-                guiStyle.fontSize = dynamicfontsize(mypick.youranswer[tmp]) < dynamicfontsize(xoopt1) ? dynamicfontsize(mypick.youranswer[tmp]) : dynamicfontsize(xoopt1);
+                guiStyle.fontSize = dynamicfontsize(mypick.youranswer[slot]) < dynamicfontsize(xoopt1) ? dynamicfontsize(mypick.youranswer[slot]) : dynamicfontsize(xoopt1);
                 GUI.Label(new Rect(deltaW + x + guiStyle.fontSize * 2, y + xs + 10, baseW - (x + 40), guiStyle.fontSize), StrTable[50] + "<color=blue>" + xoopt1 + "</color>", guiStyle);
 
                 //q6:chk error if it was ever wrong
                 xtx = StrTable[51];
-                if (mypick.rightwrong[tmp] == true)
+                if (mypick.rightwrong[slot] == true)
                 {
-                    xtx = xtx + "<color=blue>" + mypick.youranswer[tmp] + "</color>";
+                    xtx = xtx + "<color=blue>" + mypick.youranswer[slot] + "</color>";
                 }
-                else //mypick.rightwrong[tmp]== false
+                else //mypick.rightwrong[slot]== false
                 {
                     // Builds the highlighted answer. The matching prefix stays plain, and
                     // everything from the first differing character is red. For example, correct
@@ -773,7 +773,7 @@ public partial class pubvar : MonoBehaviour
                     int xLen = 0;
                     int yLen = 0;
                     guiStyle.richText = true;
-                    str2 = mypick.youranswer[tmp];
+                    str2 = mypick.youranswer[slot];
                     str1 = xoopt1;
                     xLen = str1.Length;
                     yLen = str2.Length;
@@ -851,10 +851,10 @@ public partial class pubvar : MonoBehaviour
             else //other tests (use image, show one str only) show as single xtx
             {
                 guiStyle.normal.textColor = mycolor6;
-                xtx += StrTable[50] + "<color=blue>" + mypick.tx[tmp] + "</color>";
+                xtx += StrTable[50] + "<color=blue>" + mypick.tx[slot] + "</color>";
 
                 xtx = xtx + ", " + StrTable[51];//your answer is ,your chosen answer
-                if (mypick.rightwrong[tmp] == true)
+                if (mypick.rightwrong[slot] == true)
                 {
                     xtx += "<color=blue>";
                 }
@@ -862,7 +862,7 @@ public partial class pubvar : MonoBehaviour
                 {
                     xtx += "<color=red>";
                 }
-                GUI.Label(new Rect(deltaW + x, y, baseW, xs), xtx + mypick.youranswer[tmp] + "</color>", guiStyle);
+                GUI.Label(new Rect(deltaW + x, y, baseW, xs), xtx + mypick.youranswer[slot] + "</color>", guiStyle);
 
             }
         }
@@ -892,16 +892,16 @@ public partial class pubvar : MonoBehaviour
             }
             else
             { //check if all the remaining tests were not selected;
-                bool allDone = false;
+                bool nextSelected = false;
                 for (int x = testnum + 1; x <= 8; x++)
                 {
                     if (toggleTxt[x] == true)
                     {
-                        allDone = true;
+                        nextSelected = true;
                         break;//for, check only the first new one
                     }
                 }
-                if (allDone == true) resbtnTxt = StrTable[42]; else resbtnTxt = StrTable[43]; //"Next" : "Summary";);
+                if (nextSelected == true) resbtnTxt = StrTable[42]; else resbtnTxt = StrTable[43]; //"Next" : "Summary";);
             }
             if (MyMsgBox == true)
             {//這裏從其他scene跳過來
