@@ -96,7 +96,7 @@ public class anaP5Code : MonoBehaviour
 		guiStyle.alignment = TextAnchor.MiddleLeft;
 		GUI.Label(new Rect(pubvar.deltaW+330,105,550,40), pubvar.testTitles[5], guiStyle);
 		
-		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW-100,200,60,40), btn2Texture,testGUIskin.customStyles[1])) //if the back button is pressed
+		if (GUI.Button(new Rect(pubvar.deltaW + pubvar.baseW-100,200,60,40), btn2Texture,testGUIskin.customStyles[1]))
 		{
 			myPubvar.ResetAllmyWin(0);
 		}

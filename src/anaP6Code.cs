@@ -135,7 +135,7 @@ public class anaP6Code : MonoBehaviour
             StartCoroutine(PlaySingleSound(soundFile));
         }
         guiStyle.fontSize = 36;
-        guiStyle.normal.textColor = pubvar.mycolor3;             // green     
+        guiStyle.normal.textColor = pubvar.mycolor3;
         guiStyle.alignment = TextAnchor.UpperLeft;
         GUI.Label(new Rect(40 + pubvar.deltaW, 160, pubvar.baseW - 200, 100), pubvar.xtarget, guiStyle);
         guiStyle.normal.textColor = pubvar.mycolor6;         // black    

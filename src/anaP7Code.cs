@@ -118,7 +118,7 @@ public class anaP7Code : MonoBehaviour
             StartCoroutine(PlaySingleSound(soundFile));
         }
 
-        guiStyle.normal.textColor = pubvar.mycolor3;              // green
+        guiStyle.normal.textColor = pubvar.mycolor3;
         // The font size is chosen from the prompt text itself.
         guiStyle.fontSize = pubvar.dynamicfontsize(pubvar.xtarget);
         guiStyle.alignment = TextAnchor.UpperLeft;
