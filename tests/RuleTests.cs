@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, through the project's own code.</summary>
+/// <summary>The rules that the screens rest on, through the project's own code.</summary>
 public class RuleTests
 {
     /// <summary>Loads the items, then leaves only this row undrawn for the test, so GenItems draws it.</summary>

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, through the host as a user would take each screen.</summary>
+/// <summary>Each screen taken through the host as a user would take it.</summary>
 public class ScreenTests
 {
     [Fact]
