@@ -18,7 +18,7 @@ public class p6SceneCode : MonoBehaviour {
 	public Texture2D btnTexture;	
 	private string xy1,xy2;
 	private int xitembase=100;
-	private Texture2D xtmp,ytmp;
+	private Texture2D normalBg,highlightBg;
 //----------------------------------------------------------
 	void Start () {
 	yaudio  = GetComponent<AudioSource>();	
@@ -38,9 +38,9 @@ public class p6SceneCode : MonoBehaviour {
 	pubvar.oxs[2,testnum]=0;
 	pubvar.xEnd=false;
 	// Keep the normal background of answer style 2 before any highlighting. rePaintBtn and
-	// Play4Sound put it back, and ytmp is the highlight.
-	xtmp=testGUIskin.customStyles[2].normal.background;
-	ytmp=pubvar.aa6;	
+	// Play4Sound put it back.
+	normalBg=testGUIskin.customStyles[2].normal.background;
+	highlightBg=pubvar.aa6;	
 	rePaintBtn(); 
 		// If GenItems returns false, no item is loaded and p6test is not run.
 		if(myPubvar.GenItems(true,testnum)) p6test();
@@ -180,18 +180,18 @@ public class p6SceneCode : MonoBehaviour {
 			yaudio.Play();
 			// Move the highlight from the previous answer button to the one now sounding.
 			switch(i) {
-			case 1:testGUIskin.customStyles[2].normal.background=ytmp; break;
-			case 2:testGUIskin.customStyles[2].normal.background=xtmp;
-				testGUIskin.customStyles[3].normal.background=ytmp; break;
-			case 3:testGUIskin.customStyles[3].normal.background=xtmp;
-				testGUIskin.customStyles[4].normal.background=ytmp; break;
-			case 4:testGUIskin.customStyles[4].normal.background=xtmp;
-				testGUIskin.customStyles[5].normal.background=ytmp; break;
+			case 1:testGUIskin.customStyles[2].normal.background=highlightBg; break;
+			case 2:testGUIskin.customStyles[2].normal.background=normalBg;
+				testGUIskin.customStyles[3].normal.background=highlightBg; break;
+			case 3:testGUIskin.customStyles[3].normal.background=normalBg;
+				testGUIskin.customStyles[4].normal.background=highlightBg; break;
+			case 4:testGUIskin.customStyles[4].normal.background=normalBg;
+				testGUIskin.customStyles[5].normal.background=highlightBg; break;
 			}
 			yield return new WaitForSeconds(yaudio.clip.length);		
 		}
 		// Clear the highlight of the fourth button once its clip has finished.
-		testGUIskin.customStyles[5].normal.background=xtmp;
+		testGUIskin.customStyles[5].normal.background=normalBg;
 	}
 
 //------------PlaySingleSound------
@@ -211,6 +211,6 @@ public class p6SceneCode : MonoBehaviour {
 	}
 
 //-------------------
-	void rePaintBtn() {for (int i = 2; i < 6; i++) {testGUIskin.customStyles[i].normal.background=xtmp;}}
+	void rePaintBtn() {for (int i = 2; i < 6; i++) {testGUIskin.customStyles[i].normal.background=normalBg;}}
 //-----------------
 }
